@@ -1,0 +1,12 @@
+public class BigPlanePool : AbstractSinglePool
+{
+    public BigPlanePool(SpawnableFactory f)
+        : base(f)
+    { }
+
+    public override void SetSpawnableType()
+    {
+        // Read by the base constructor while it fills the pool.
+        spawnableType = typeof(BigPlane);
+    }
+}

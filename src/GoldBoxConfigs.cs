@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+public class GoldBoxConfigs : ScriptableObject
+{
+    /// <summary>
+    /// Currency amounts the gold box can drop.
+    /// </summary>
+    public int[] CurrencyDrop;
+}

@@ -1,0 +1,13 @@
+public class GoldBoxSinglePool : AbstractSinglePool
+{
+    public GoldBoxSinglePool(SpawnableFactory f) : base(f)
+    {
+        
+    }
+
+    public override void SetSpawnableType()
+    {
+        // Read by the base constructor while it fills the pool.
+        spawnableType = typeof(GoldBox);
+    }
+}

@@ -1,0 +1,13 @@
+public class MiniBossSinglePool : AbstractSinglePool
+{
+    public MiniBossSinglePool(SpawnableFactory f) : base(f)
+    {
+        
+    }
+
+    public override void SetSpawnableType()
+    {
+        // Read by the base constructor while it fills the pool.
+        spawnableType = typeof(MiniBoss);
+    }
+}

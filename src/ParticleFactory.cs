@@ -1,0 +1,6 @@
+using UnityEngine;
+/// <summary>
+/// Declares no members and has no behaviour.
+/// </summary>
+public class ParticleFactory {
+}
