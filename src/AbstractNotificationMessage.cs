@@ -1,6 +1,6 @@
 using System;
 
-using Unlockables;
+using static Unlockables;
 
 public abstract class AbstractNotificationMessage
 {

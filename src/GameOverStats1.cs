@@ -1,9 +1,9 @@
-using Enums;
+using static Enums;
 using GameEvents;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Unlockables;
+using static Unlockables;
 
 public class GameOverStats1 : IInputReceivable
 {

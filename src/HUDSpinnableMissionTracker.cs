@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using com.daldetia;
-using NewCodeAnimationManager;
-using NewAnimMgr = NewCodeAnimationManager.NewCodeAnimationManager;
+using static NewCodeAnimationManager;
+using NewAnimMgr = NewCodeAnimationManager;
 
 /// <summary>
 /// Drives the mission tracker HUD through one completion cycle: check mark, delay, reward slide-in,

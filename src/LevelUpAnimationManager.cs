@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using System.Linq;
-using Unlockables;
+using static Unlockables;
 
 /// <summary>
 /// Runs the level-up sequence as a chain of states. Each "Appearing" state advances itself once its

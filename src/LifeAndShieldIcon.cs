@@ -1,5 +1,5 @@
 using UnityEngine;
-using Enums;
+using static Enums;
 using ClassExtensions;
 
 public class LifeAndShieldIcon : MonoBehaviour 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Unlockables;
+using static Unlockables;
 
 public class MissionManager
 {
@@ -123,7 +123,7 @@ public class MissionManager
     {
         // The stored level plus one is queried; a stored 4 looks up the rewards for level 5.
         int currentPlayerLevel = PersistenceManager.Instance.GetInt("PlayerLevel") + 1;
-        AbstractUnlockable[] newlyUnlockedFeatures = LevelRewardManager.Instance.GetUnlockableFeatures(currentPlayerLevel).Select(feature => Unlockables.Unlockables.Instance.GetUnlockable(feature)).ToArray();
+        AbstractUnlockable[] newlyUnlockedFeatures = LevelRewardManager.Instance.GetUnlockableFeatures(currentPlayerLevel).Select(feature => Unlockables.Instance.GetUnlockable(feature)).ToArray();
 
         // Only missions gated by exactly one newly unlocked feature are added. They go unshuffled
         // at the end, with no eligibility or active-slot check.

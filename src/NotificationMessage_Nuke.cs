@@ -1,6 +1,6 @@
 using System;
 
-using Unlockables;
+using static Unlockables;
 
 public class NotificationMessage_Nuke : AbstractNotificationMessage
 {
@@ -14,7 +14,7 @@ public class NotificationMessage_Nuke : AbstractNotificationMessage
     protected override AbstractUnlockable[] GetRequiredUnlockableFeatures()
     {
         return new AbstractUnlockable[] {
-            Unlockables.Unlockables.Instance.GetUnlockable<Unlockable_Consumable_Nuclear>(),
+            Unlockables.Instance.GetUnlockable<Unlockable_Consumable_Nuclear>(),
         };
     }
 

@@ -1,6 +1,6 @@
 using System;
 
-using Unlockables;
+using static Unlockables;
 
 public class NotificationMessage_OnFire : AbstractNotificationMessage
 {
@@ -14,7 +14,7 @@ public class NotificationMessage_OnFire : AbstractNotificationMessage
     protected override AbstractUnlockable[] GetRequiredUnlockableFeatures()
     {
         return new AbstractUnlockable[] {
-            Unlockables.Unlockables.Instance.GetUnlockable<Unlockable_OnFireMode>(),
+            Unlockables.Instance.GetUnlockable<Unlockable_OnFireMode>(),
         };
     }
 

@@ -1,4 +1,4 @@
-using Unlockables;
+using static Unlockables;
 
 public class NotificationMessage_SpecialMission : AbstractNotificationMessage
 {
@@ -12,7 +12,7 @@ public class NotificationMessage_SpecialMission : AbstractNotificationMessage
      protected override AbstractUnlockable[] GetRequiredUnlockableFeatures()
     {
         return new AbstractUnlockable[] {
-            Unlockables.Unlockables.Instance.GetUnlockable<Unlockable_SpecialMission>(),
+            Unlockables.Instance.GetUnlockable<Unlockable_SpecialMission>(),
         };
     }
 

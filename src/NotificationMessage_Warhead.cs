@@ -1,6 +1,6 @@
 using System;
 
-using Unlockables;
+using static Unlockables;
 
 public class NotificationMessage_Warhead : AbstractNotificationMessage
 {
@@ -14,7 +14,7 @@ public class NotificationMessage_Warhead : AbstractNotificationMessage
     protected override AbstractUnlockable[] GetRequiredUnlockableFeatures()
     {
         return new AbstractUnlockable[] {
-            Unlockables.Unlockables.Instance.GetUnlockable<Unlockable_Boss_Warhead>(),
+            Unlockables.Instance.GetUnlockable<Unlockable_Boss_Warhead>(),
         };
     }
 

@@ -1,10 +1,10 @@
 using System;
 using UnityEngine;
-using Unlockables;
-using TutorialPhases;
-using Missions;
-using Enums;
-using StorePurchases;
+using static Unlockables;
+using static TutorialPhases;
+using static Missions;
+using static Enums;
+using static StorePurchases;
 
 public class PersistenceManager {
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Missions;
+using static Missions;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MovementEffects;
 
 /// <summary>
 /// Groups one special weapon's HUD pieces.

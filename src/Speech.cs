@@ -9,7 +9,7 @@ public class Speech
 
     public Enums.eCharacterEmotions CharacterEmotion { get; private set; }
 
-    public Speech(Enums.eCharacters character, string text, Enums.eTutorialImages image = Enums.eTutorialImages.NONE)
+    public Speech(Enums.eCharacters character, string text, Enums.eTutorialImages image = Enums.eTutorialImages.None)
     {
         this.Character = character;
         this.Text = text;

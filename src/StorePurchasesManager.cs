@@ -1,6 +1,4 @@
-using DarkTonic.MasterAudio;
-using Fabric;
-using StorePurchases;
+using static StorePurchases;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,0 +1,155 @@
+// Stand-in for Unity's Quaternion.
+using System;
+
+namespace UnityEngine
+{
+	public struct Quaternion
+	{
+		public float x;
+		public float y;
+		public float z;
+		public float w;
+
+		public Quaternion(float x, float y, float z, float w)
+		{
+			this.x = x;
+			this.y = y;
+			this.z = z;
+			this.w = w;
+		}
+
+		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+
+		// Unity's order: rotate about Z, then X, then Y.
+		public static Quaternion Euler(float x, float y, float z)
+		{
+			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
+		}
+
+		public static Quaternion Euler(Vector3 euler)
+		{
+			return Euler(euler.x, euler.y, euler.z);
+		}
+
+		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		{
+			Vector3 n = axis.normalized;
+			if (n.sqrMagnitude == 0f)
+			{
+				return identity;
+			}
+			double half = angle * Mathf.Deg2Rad * 0.5;
+			float s = (float)Math.Sin(half);
+			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
+		}
+
+		public static Quaternion Inverse(Quaternion q)
+		{
+			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
+			if (n == 0f)
+			{
+				return identity;
+			}
+			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
+		}
+
+		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+		{
+			Vector3 f = forward.normalized;
+			if (f.sqrMagnitude == 0f)
+			{
+				return identity;
+			}
+			Vector3 r = Vector3.Cross(up, f).normalized;
+			if (r.sqrMagnitude == 0f)
+			{
+				r = Vector3.Cross(Mathf.Abs(f.x) < 0.9f ? Vector3.right : Vector3.forward, f).normalized;
+			}
+			Vector3 u = Vector3.Cross(f, r);
+			// Columns of the rotation matrix are r, u, f.
+			float m00 = r.x, m01 = u.x, m02 = f.x;
+			float m10 = r.y, m11 = u.y, m12 = f.y;
+			float m20 = r.z, m21 = u.z, m22 = f.z;
+			float trace = m00 + m11 + m22;
+			Quaternion q;
+			if (trace > 0f)
+			{
+				float s = (float)Math.Sqrt(trace + 1f) * 2f;
+				q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s);
+			}
+			else if (m00 > m11 && m00 > m22)
+			{
+				float s = (float)Math.Sqrt(1f + m00 - m11 - m22) * 2f;
+				q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s);
+			}
+			else if (m11 > m22)
+			{
+				float s = (float)Math.Sqrt(1f + m11 - m00 - m22) * 2f;
+				q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s);
+			}
+			else
+			{
+				float s = (float)Math.Sqrt(1f + m22 - m00 - m11) * 2f;
+				q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
+			}
+			return q;
+		}
+
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				// Inverse of Euler: the rotation matrix is Ry * Rx * Rz.
+				float m02 = 2f * (x * z + w * y);
+				float m12 = 2f * (y * z - w * x);
+				float m22 = 1f - 2f * (x * x + y * y);
+				float m10 = 2f * (x * y + w * z);
+				float m11 = 1f - 2f * (x * x + z * z);
+				float sx = Mathf.Clamp(-m12, -1f, 1f);
+				double ex = Math.Asin(sx);
+				double ey, ez;
+				if (Math.Abs(sx) < 0.99999f)
+				{
+					ey = Math.Atan2(m02, m22);
+					ez = Math.Atan2(m10, m11);
+				}
+				else
+				{
+					float m00 = 1f - 2f * (y * y + z * z);
+					float m20 = 2f * (x * z - w * y);
+					ey = Math.Atan2(-m20, m00);
+					ez = 0.0;
+				}
+				return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
+			}
+		}
+
+		private static float Degrees(double radians)
+		{
+			float d = (float)(radians * Mathf.Rad2Deg) % 360f;
+			d = d < 0f ? d + 360f : d;
+			return d >= 360f ? 0f : d;
+		}
+
+		public static Quaternion operator *(Quaternion a, Quaternion b)
+		{
+			return new Quaternion(
+				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+				a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+				a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+		}
+
+		public static Vector3 operator *(Quaternion q, Vector3 v)
+		{
+			float x2 = q.x * 2f, y2 = q.y * 2f, z2 = q.z * 2f;
+			float xx = q.x * x2, yy = q.y * y2, zz = q.z * z2;
+			float xy = q.x * y2, xz = q.x * z2, yz = q.y * z2;
+			float wx = q.w * x2, wy = q.w * y2, wz = q.w * z2;
+			return new Vector3(
+				(1f - (yy + zz)) * v.x + (xy - wz) * v.y + (xz + wy) * v.z,
+				(xy + wz) * v.x + (1f - (xx + zz)) * v.y + (yz - wx) * v.z,
+				(xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
+		}
+	}
+}
