@@ -103,7 +103,7 @@ public abstract class AbstractSpawner
             // not keep them.
             using (GenericReusable<SpawnedEventArgs> args = GenericReusablePool<SpawnedEventArgs>.Instance.Acquire())
             {
-                args.Init(spawnedSpawnables.ToArray());
+                args.Value.Init(spawnedSpawnables.ToArray());
                 SpawnedEvent(this, args);
             }
         }
@@ -144,7 +144,7 @@ public abstract class AbstractSpawner
         {
             using (var args = GenericReusablePool<SpawnedEventArgs>.Instance.Acquire())
             {
-                args.Init(resultList.ToArray());
+                args.Value.Init(resultList.ToArray());
                 SpawnedEvent(this, args);
             }
         }

@@ -107,7 +107,7 @@ public class BattlefieldOverseer
 				return columnCombinationsWithCount.Any(
 					(Structs.ColumnCombination columnCombination) => columnCombination.GetColumnsList().TrueForAll(
 						(int columnIndex) => mBattlefieldOccupation.GetColumnOccupation(columnIndex, BattlefieldOccupation.GetTraficType(type)).TrueForAll(
-							(Spawnable spawnable) => (spawnable.GetCurrentBattlefieldLocation() >= Spawnable.BattlefieldLocation.ESCAPED)
+							(Spawnable spawnable) => (spawnable.GetCurrentBattlefieldLocation() >= Enums.BattlefieldPointsOfInterest.End)
 								|| (Util.Compare(LevelDesign.Instance.GetSpawnableSpeed(type, false), LevelDesign.Instance.GetSpawnableSpeed(
 																spawnable.GetType(), false), 0.001f) <= 0)
 							)
@@ -128,9 +128,9 @@ public class BattlefieldOverseer
 		var possibles = IEnumerableExtensions
 							.Range(0, 6)
 							.Where((int column) => mBattlefieldOccupation.GetColumnOccupation(column, traficType).TrueForAll(
-								(Spawnable spawnable) => (spawnable.GetCurrentBattlefieldLocation() >= Spawnable.BattlefieldLocation.ONSCREEN)
+								(Spawnable spawnable) => (spawnable.GetCurrentBattlefieldLocation() >= Enums.BattlefieldPointsOfInterest.Position25)
 									&& !spawnable.GetType().IsSubclassOf(typeof(AbstractBoss)))
-			); //cannot put another vehicle while a boss, or a vehicle with battlefieldLocation lower than ONSCREEN, is on these columns
+			); //cannot put another vehicle while a boss, or a vehicle with battlefieldLocation lower than Position25, is on these columns
 		
 		return new List<int>(possibles);
 	}

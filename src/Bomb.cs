@@ -211,16 +211,16 @@ public class Bomb : MonoBehaviour
         // plays the invulnerable sound.
         if (((hitEnemiesList.Count == 0 && hitAlliesList.Count == 0) && hitInvulnerablesList.Any(spawnable => spawnable is MiniBoss)))
         {
-            SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.BossInvulnerableHit.ToString(), loop: false, wait: false, pitchLow: 0.9f, pitchHigh: 1.1f);
+            SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.BossInvulnerableHit.ToString(), loop: false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
         }
         else if (hitEnemiesList.Count > 0 || hitAlliesList.Count > 0)
         {
-            SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.MissileHit.ToString(), loop: false, wait: true, pitchLow: 0.9f, pitchHigh: 1.1f);
+            SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.MissileHit.ToString(), loop: false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
             BombExplosionPool.Instance.Pop(BombExplosionPool.ExplosionTypes.Hit).transform.position = hitPos;
         }
         else if (!mOnFireManager.Active && hitInvulnerablesList.Count == 0)
         {
-            SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.MissileMiss.ToString(), loop: false, wait: false, pitchLow: 0.9f, pitchHigh: 1.1f);
+            SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.MissileMiss.ToString(), loop: false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
             BombExplosionPool.Instance.Pop(BombExplosionPool.ExplosionTypes.Miss).transform.position = NormalAim.transform.position;
             var cratera = CrateraDecalPool.Instance.Pop();
             cratera.transform.position = new Vector3(transform.position.x, cratera.transform.position.y, transform.position.z);
@@ -244,7 +244,7 @@ public class Bomb : MonoBehaviour
     /// </summary>
     public void Init(Enums.PowerUp activePowerUp, OnFireManager onFireMng, int fingerId) {
         if(!onFireMng.Active)
-            SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.MissileLaunch.ToString(), loop: false, wait: true, pitchLow: 0.9f, pitchHigh: 1.1f);
+            SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.MissileLaunch.ToString(), loop: false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
 		mFingerId = fingerId;
 		gameObject.active = true;
 		mOnFireManager = onFireMng;

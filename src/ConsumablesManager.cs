@@ -90,7 +90,7 @@ public class ConsumablesManager {
     }
 
     public void Consume(Type consumableType) {
-        SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.ConsumableButtonPress.ToString(), loop: false, sound3d: false, pitchLow: 0.9f, pitchHigh: 1.1f);
+        SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.ConsumableButtonPress.ToString(), loop: false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
         SetCooldown(consumableType, true);
         SetRemainingTime(consumableType, mCooldownsList[consumableType]);
 
@@ -101,7 +101,7 @@ public class ConsumablesManager {
 
             MissionManager.Instance.HandleMessage(Enums.eMissionMessages.UsedANuclearBomb, 1);
             AchievementManager.Instance.OnMessageGenerated("ACH_MSG_USE_CONSUMABLE", 1);
-            FlurryMultiplatformWrapper.LogEvent("UsedNuclearBomb", withTimeLog: false);
+            FlurryMultiplatformWrapper.LogEvent("UsedNuclearBomb", isTimed: false);
             PersistenceManager.Instance.IncInt("LifetimeUsedNuclearBombs", 1);
 
             bombSoundEffect = Enums.eSoundEffects.NuclearBomb;
@@ -110,7 +110,7 @@ public class ConsumablesManager {
 
             MissionManager.Instance.HandleMessage(Enums.eMissionMessages.UsedAMagneticBomb, 1);
             AchievementManager.Instance.OnMessageGenerated("ACH_MSG_USE_CONSUMABLE", 1);
-            FlurryMultiplatformWrapper.LogEvent("UsedMagneticBomb", withTimeLog: false);
+            FlurryMultiplatformWrapper.LogEvent("UsedMagneticBomb", isTimed: false);
             PersistenceManager.Instance.IncInt("LifetimeUsedMagBombs", 1);
 
             bombSoundEffect = Enums.eSoundEffects.MagneticBomb;
@@ -126,7 +126,7 @@ public class ConsumablesManager {
         behavior.Activate(mBombFromPosition, mBombToPosition, mBombExplosionPosition,
                           () => {
                               var hitEnemies = mConsumablesList[consumableType].Consume();
-                              SoundEffectsPlayer.Instance.Play(bombSoundEffect.ToString(), loop: false, sound3d: false, pitchLow: 0.9f, pitchHigh: 1.1f);
+                              SoundEffectsPlayer.Instance.Play(bombSoundEffect.ToString(), loop: false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
                               if (SpecialWeaponDetonated != null) {
                                   SpecialWeaponDetonated(this, new SpecialWeaponDetonatedEventArgs(consumableType, hitEnemies, mBombToPosition));
                               }

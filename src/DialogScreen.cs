@@ -305,7 +305,7 @@ public class DialogScreen : IInputReceivable
         string imagemAnimName = mDialog.Speeches[mCurrentSpeechIndex].Image.ToString();
         
         // Image 0 is no Image! So we disable all!
-        if (mDialog.Speeches[mCurrentSpeechIndex].Image == Enums.eTutorials.NoImage)
+        if (mDialog.Speeches[mCurrentSpeechIndex].Image == Enums.eTutorialImages.None)
         {
             TutorialImageRootObj.SetActiveRecursively(false);
             TutorialNameRootObj.SetActive(false);

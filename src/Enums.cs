@@ -186,6 +186,7 @@ public class Enums
         Tutorial07b_Trigger,
         Tutorial07b_Error,
         Tutorial07b_Complete,
+        NoDialog, // A step with no dialog; DialogManager has no entry, so it must never be called.
     }
 
     /// <summary>
@@ -344,6 +345,16 @@ public class Enums
         CollectedAMultipleBox,
         DestroyedAWarhead,
         DefeatedBoss
+    }
+
+    /// <summary>
+    /// Persistence keys by name: the whole key, or its prefix before "_" and a type name.
+    /// </summary>
+    public enum ePersistentKeys
+    {
+        PlayerLevel,
+        MissionEverCompleted,
+        FeatureUnlocked
     }
 
     /// <summary>

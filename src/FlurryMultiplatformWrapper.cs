@@ -11,7 +11,7 @@ public static class FlurryMultiplatformWrapper
         #endif
     }
 
-    public static void LogEvent(string eventName, bool isTimed)
+    public static void LogEvent(string eventName, bool isTimed = false)
     {
         #if UNITY_ANDROID
         FlurryAndroid.logEvent(eventName, isTimed);
@@ -22,7 +22,7 @@ public static class FlurryMultiplatformWrapper
         DebugLogEvent(eventName, new Dictionary<string, string>());
     }
 
-    public static void LogEventWithParameters(string eventName, Dictionary<string, string> parameters, bool isTimed)
+    public static void LogEventWithParameters(string eventName, Dictionary<string, string> parameters, bool isTimed = false)
     {
         #if UNITY_ANDROID
         FlurryAndroid.logEvent(eventName, parameters, isTimed);

@@ -329,7 +329,7 @@ public class GameOver : IInputReceivable
                                                                                      CurrencyAreaObj.GetComponentsInChildren<tk2dTextMesh>()));
                 
                 GameOverSpriteObj.SetActive(true);
-                NewCodeAnimationManager.Instance.ActivateAnimation(mSpriteFadeInAnim, GameOverSpriteObj.GetComponent<tk2dBaseSprite>());
+                NewCodeAnimationManager.Instance.ActivateAnimation(mSpriteFadeInAnim, new object[] { GameOverSpriteObj.GetComponent<tk2dBaseSprite>() });
 
                 Destroy(ContinueButtonObj.GetComponent<ResizingEffect>());
                 Destroy(ContinueButtonObj.GetComponent<DarkeningEffect>());

@@ -42,7 +42,7 @@ public class GenericReusable<T> : IDisposable, IReusable where T : class, new()
     }
 
 
-    public static explicit operator T(GenericReusable<T> value)
+    public static implicit operator T(GenericReusable<T> value)
     {
         return value.Value;
     }

@@ -5,7 +5,7 @@ public class GlowingTexts : MonoBehaviour
 	/// <summary>
 	/// Alpha keyframes: 0.25 at time 0, 0.7 from 1 to 1.5, then back to 0.25 at 2.5.
 	/// </summary>
-	private NewCodeAnimationManager.NewTk2dTextAlphaAnimation mTextGlowAnim = new NewCodeAnimationManager.NewTk2dTextAlphaAnimation(new float[]{0, 1, 1.5f, 2.5f}, new float[]{0.25f, 0.7f, 0.7f, 0.25f}, 0.25f);
+	private NewCodeAnimationManager.NewTk2dTextAlphaAnimation mTextGlowAnim = new NewCodeAnimationManager.NewTk2dTextAlphaAnimation(new float[]{0, 1, 1.5f, 2.5f}, new System.ValueType[]{0.25f, 0.7f, 0.7f, 0.25f}, 0.25f);
 	private tk2dTextMesh[] mTextMeshes;
 	
 	private void Awake()

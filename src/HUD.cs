@@ -184,7 +184,7 @@ public class HUD : IInputReceivable {
 	/// top of the dialog. A few dialogs instead turn an arrow or a flag on.
 	/// </summary>
 	private void HandleDialogCalled(object sender, DialogCaller.DialogDimissedEventArgs e) {
-		if (e.CurrentDialog == Enums.eDialogs.Tutorial02a) {
+		if (e.CurrentDialog == Enums.eDialogs.Tutorial02b_Complete) {
 			Arrow_Shield.GetComponent<MovingArrow>().SetaAtivacao(true);
 		}
 		else if (e.CurrentDialog == Enums.eDialogs.Tutorial03a_Complete

@@ -129,7 +129,7 @@ public class LevelDesign : MonoBehaviour
 	public BlockedSpawnsScrObj[] ScenarioBlockedSpawns;
 	public BlockedSpawnsScrObj[] BossBlockedSpawns;
 	public BlockedSpawnsScrObj[] OnFireBlockedSpawns;
-	private Enums.eScenarioTypes _currentScenario = Enums.eScenarioTypes.NORMAL;
+	private Enums.eScenarioTypes _currentScenario = Enums.eScenarioTypes.Scenario1_Default;
 	public Enums.eScenarioTypes CurrentScenario { get { return _currentScenario; } set { _currentScenario = value; } }
 
 	private OnFireManager mOnFireManager;

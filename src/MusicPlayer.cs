@@ -95,7 +95,7 @@ public class MusicPlayer : MonoBehaviour
         }
     }
 
-    public void PlayMusic(Songs newClip, bool loop)
+    public void PlayMusic(Songs newClip, bool loop = true)
     {
         if (Enabled)
         {
@@ -122,7 +122,7 @@ public class MusicPlayer : MonoBehaviour
         }
     }
 
-    public void FadeOutFadeIn(Songs newClip, bool loopNewClip, float outTimer = DEFAULT_FADE_TIME, float inTimer = DEFAULT_FADE_TIME)
+    public void FadeOutFadeIn(Songs newClip, bool loopNewClip = true, float outTimer = DEFAULT_FADE_TIME, float inTimer = DEFAULT_FADE_TIME)
     {
         if (Enabled)
         {

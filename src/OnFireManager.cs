@@ -210,7 +210,7 @@ public class OnFireManager
 
 	                using (var evt = GenericReusablePool<PowerUpManager.PowerUpRemainingTimeUpdatedEventArgs>.Instance.Acquire())
 	                {
-	                    evt.Init(mRemainingTime);
+	                    evt.Value.Init(mRemainingTime);
 	                    OnFireRemainingTimeUpdated(this, evt);
 	                }
 

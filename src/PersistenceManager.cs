@@ -55,7 +55,7 @@ public class PersistenceManager {
 			// New consumables start with 5 each. Players who already have a key keep their count.
 			SafelySetIntKey ("ConsumableQtt_" + consumable, 5);
 		}
-		foreach (PassiveSkills skillEnum in Enum.GetValues (typeof(PassiveSkills))) {
+		foreach (Enums.PassiveSkills skillEnum in Enum.GetValues (typeof(Enums.PassiveSkills))) {
 			SafelySetIntKey ("PassiveBomberModifications_" + skillEnum, 0);
 		}
 		foreach (PowerUpUpgrades skillEnum in Enum.GetValues (typeof(PowerUpUpgrades))) {

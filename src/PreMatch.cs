@@ -240,7 +240,7 @@ public class PreMatch : IInputReceivable
             }
             else
             {
-                SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.PurchaseDenied.ToString(), false, pitchMin: 0.9f, pitchMax: 1.1f);
+                SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.PurchaseDenied.ToString(), false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
 
                 DefaultPopUpsCaller.CallInsufDiamonds("PreMatch_InsufDiamonds_EarlySpin");
             }
@@ -263,7 +263,7 @@ public class PreMatch : IInputReceivable
                     }
 
                     PersistenceManager.Instance.DecInt("HardCurrency", Constantes.Prices.HardCurrency.RESPIN);
-                    SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.NumberScroll.ToString(), true, pitchMin: 0.9f, pitchMax: 1.1f);
+                    SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.NumberScroll.ToString(), true, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
                     // Called from WaitingInput, this moves into SpinningWheels. Called during a
                     // spin it does nothing, and the spin keeps going.
                     SwitchState(ePreMatchStates.SpinningWheels);
@@ -280,7 +280,7 @@ public class PreMatch : IInputReceivable
                 }
                 else
                 {
-                    SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.PurchaseDenied.ToString(), false, pitchMin: 0.9f, pitchMax: 1.1f);
+                    SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.PurchaseDenied.ToString(), false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
 
                     DefaultPopUpsCaller.CallInsufDiamonds("PreMatch_InsufDiamonds_Respin");
                 }
@@ -319,13 +319,13 @@ public class PreMatch : IInputReceivable
                 PersistenceManager.Instance.DecInt("HardCurrency", Constantes.Prices.Consumables.Single[typeof(NuclearBomb)]);
                 PersistenceManager.Instance.IncInt("ConsumableQtt_" + typeof(NuclearBomb), 1);
 
-                SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.PurchaseSuccessful.ToString(), false, pitchMin: 0.9f, pitchMax: 1.1f);
+                SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.PurchaseSuccessful.ToString(), false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
 
                 FlurryMultiplatformWrapper.LogEventWithParameters("Purchased", new Dictionary<string, string>(){{"Purchase", "SingleNuclearBomb"}});
             }
             else
             {
-                SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.PurchaseDenied.ToString(), false, pitchMin: 0.9f, pitchMax: 1.1f);
+                SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.PurchaseDenied.ToString(), false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
 
                 DefaultPopUpsCaller.CallInsufDiamonds("PreMatch_InsufDiamonds_NukePurchase");
             }
@@ -340,13 +340,13 @@ public class PreMatch : IInputReceivable
                 PersistenceManager.Instance.DecInt("HardCurrency", Constantes.Prices.Consumables.Single[typeof(MagneticBomb)]);
                 PersistenceManager.Instance.IncInt("ConsumableQtt_" + typeof(MagneticBomb), 1);
 
-                SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.PurchaseSuccessful.ToString(), false, pitchMin: 0.9f, pitchMax: 1.1f);
+                SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.PurchaseSuccessful.ToString(), false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
 
                 FlurryMultiplatformWrapper.LogEventWithParameters("Purchased", new Dictionary<string, string>(){{"Purchase", "SingleMagneticBomb"}});
             }
             else
             {
-                SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.PurchaseDenied.ToString(), false, pitchMin: 0.9f, pitchMax: 1.1f);
+                SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.PurchaseDenied.ToString(), false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
 
                 DefaultPopUpsCaller.CallInsufDiamonds("PreMatch_InsufDiamonds_MagPurchase");
             }
@@ -369,7 +369,7 @@ public class PreMatch : IInputReceivable
 
     void SpinAllAction()
     {
-        SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.NumberScroll.ToString(), true, pitchMin:0.9f, pitchMax:1.1f);
+        SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.NumberScroll.ToString(), true, minRandomizePitchValue:0.9f, maxRandomizePitchValue:1.1f);
 
         long nowSeconds = Util.TicksToSeconds(DateTime.Now.Ticks);
         // Saving the current time restarts the free-mission countdown, so both a free spin and a
@@ -406,7 +406,7 @@ public class PreMatch : IInputReceivable
 
     void BackAction()
     {
-        SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.BackButtonPress.ToString(), false, pitchMin: 0.9f, pitchMax: 1.1f);
+        SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.BackButtonPress.ToString(), false, minRandomizePitchValue: 0.9f, maxRandomizePitchValue: 1.1f);
 
         LayerManager.Instance.RemoveTopLayer(true, true);
     }

@@ -320,7 +320,7 @@ public static class Util {
 		return component.GetComponent<T>();
 	}
 
-	public static T GetComponent<T>(this GameObject gameObject, bool force) where T : Component {
+	public static T GetComponent<T>(this GameObject gameObject, bool force = false) where T : Component {
 		return gameObject.GetComponent<T>();
 	}
 
@@ -336,7 +336,7 @@ public static class Util {
 	/// Gets the direct subclasses of the given type.
 	/// </summary>
 	/// <param name="concreteOnly">Only concrete types.</param>
-	public static IEnumerable<Type> GetDirectSubclasses<T>(bool concreteOnly) {
+	public static IEnumerable<Type> GetDirectSubclasses<T>(bool concreteOnly = false) {
 		return GetDirectSubclasses(typeof(T), concreteOnly);
 	}
 
@@ -353,7 +353,7 @@ public static class Util {
 	/// Gets all subclasses (including second level children) of the given type.
 	/// </summary>
 	/// <param name="concreteOnly">Only concrete types.</param>
-	public static IEnumerable<Type> GetSubclasses<T>(bool concreteOnly) {
+	public static IEnumerable<Type> GetSubclasses<T>(bool concreteOnly = true) {
 		return GetSubclasses(typeof(T), concreteOnly);
 	}
 
@@ -362,7 +362,7 @@ public static class Util {
 	/// </summary>
 	/// <param name="parent">The parent class to find subclasses.</param>
 	/// <param name="concreteOnly">Only concrete types.</param>
-	public static IEnumerable<Type> GetSubclasses(this Type parent, bool concreteOnly) {
+	public static IEnumerable<Type> GetSubclasses(this Type parent, bool concreteOnly = true) {
 		// Only parent's own assembly is searched, so subclasses declared elsewhere are not
 		// returned.
 		return parent.Assembly.GetTypes().Where(type => (concreteOnly ? (!type.IsAbstract && !type.IsInterface && type.IsSubclassOf(parent)) : type.IsSubclassOf(parent)));
@@ -372,7 +372,7 @@ public static class Util {
 	/// Gets all types that implements the given type.
 	/// </summary>
 	/// <param name="concreteOnly">Only concrete types.</param>
-	public static IEnumerable<Type> GetImplementing<T>(bool concreteOnly) {
+	public static IEnumerable<Type> GetImplementing<T>(bool concreteOnly = true) {
 		return GetImplementing(typeof(T), concreteOnly);
 	}
 
@@ -394,7 +394,7 @@ public static class Util {
 	/// <param name="first">First array to merge.</param>
 	/// <param name="second">Second array to merge.</param>
 	/// <typeparam name="T">The type of the arrays to merge.</typeparam>
-	public static T[] Merge<T>(T[] first, T[] second) {
+	public static T[] Merge<T>(this T[] first, T[] second) {
 		// Items keep their order, first array's then the rest, and the inputs are not changed.
 		T[] merged = new T[first.Length + second.Length];
 		first.CopyTo(merged, 0);
@@ -410,7 +410,7 @@ public static class Util {
 	/// <param name="second">Second array to merge.</param>
 	/// <param name="third">Third array to merge.</param>
 	/// <typeparam name="T">The type of the arrays to merge.</typeparam>
-	public static T[] Merge<T>(T[] first, T[] second, T[] third) {
+	public static T[] Merge<T>(this T[] first, T[] second, T[] third) {
 		T[] merged = new T[first.Length + second.Length + third.Length];
 		first.CopyTo(merged, 0);
 		second.CopyTo(merged, first.Length);
@@ -427,7 +427,7 @@ public static class Util {
 	/// <param name="third">Third array to merge.</param>
 	/// <param name="fourth">Fourth array to merge.</param>
 	/// <typeparam name="T">The type of the arrays to merge.</typeparam>
-	public static T[] Merge<T>(T[] first, T[] second, T[] third, T[] fourth) {
+	public static T[] Merge<T>(this T[] first, T[] second, T[] third, T[] fourth) {
 		T[] merged = new T[first.Length + second.Length + third.Length + fourth.Length];
 		first.CopyTo(merged, 0);
 		second.CopyTo(merged, first.Length);
@@ -446,7 +446,7 @@ public static class Util {
 	/// <param name="fourth">Fourth array to merge.</param>
 	/// <param name="fifth">Fifth array to merge.</param>
 	/// <typeparam name="T">The type of the arrays to merge.</typeparam>
-	public static T[] Merge<T>(T[] first, T[] second, T[] third, T[] fourth, T[] fifth) {
+	public static T[] Merge<T>(this T[] first, T[] second, T[] third, T[] fourth, T[] fifth) {
 		T[] merged = new T[first.Length + second.Length + third.Length + fourth.Length + fifth.Length];
 		first.CopyTo(merged, 0);
 		second.CopyTo(merged, first.Length);

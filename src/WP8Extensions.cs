@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 public static class WP8Extensions {
-	public static Type BaseType(Type type) {
+	public static Type BaseType(this Type type) {
 		return type.BaseType;
 	}
 
@@ -30,7 +30,7 @@ public static class WP8Extensions {
 	/// Returns the single character of a one-character string, as Util uses for space and newline.
 	/// Other lengths fail the first TryParse.
 	/// </summary>
-	public static char Parse(string str) {
+	public static char Parse(this string str) {
 		char finalChar;
 		if ( !Char.TryParse(str, out finalChar )) { Char.TryParse(string.Empty, out finalChar); }
 		return finalChar;

@@ -7,15 +7,15 @@ public class WaveClearedRootBehaviour : MonoBehaviour
 	/// time of mSlashAnimObj1.
 	/// </summary>
 	private const float CLEARED_ANIM_AT = 0.3f;
-	private NewCodeAnimationManager.NewGameobjectLocalPositionAnimation mSlashAnimObj1 = new NewCodeAnimationManager.NewGameobjectLocalPositionAnimation(new float[]{0.3f, 1.8f, 2.05f}, new Vector3[]{new Vector3(-0.30f, 0.09274292f, 0), new Vector3(-0.05f, 0.09274292f, 0), new Vector3(1.75f, 0.09274292f, 0)}, new Vector3(-1.75f, 0.09274292f, 0));
-	private NewCodeAnimationManager.NewGameobjectLocalPositionAnimation mSlashAnimObj2 = new NewCodeAnimationManager.NewGameobjectLocalPositionAnimation(new float[]{0.3f, 0.6f, 1.8f, 2.05f}, new Vector3[]{new Vector3(1.75f, -0.1147079f, 0), new Vector3(0.3f, -0.1147079f, 0), new Vector3(0.05f, -0.1147079f, 0), new Vector3(-1.75f, -0.1147079f, 0)}, new Vector3(1.75f, -0.1147079f, 0));
+	private NewCodeAnimationManager.NewGameobjectLocalPositionAnimation mSlashAnimObj1 = new NewCodeAnimationManager.NewGameobjectLocalPositionAnimation(new float[]{0.3f, 1.8f, 2.05f}, new System.ValueType[]{new Vector3(-0.30f, 0.09274292f, 0), new Vector3(-0.05f, 0.09274292f, 0), new Vector3(1.75f, 0.09274292f, 0)}, new Vector3(-1.75f, 0.09274292f, 0));
+	private NewCodeAnimationManager.NewGameobjectLocalPositionAnimation mSlashAnimObj2 = new NewCodeAnimationManager.NewGameobjectLocalPositionAnimation(new float[]{0.3f, 0.6f, 1.8f, 2.05f}, new System.ValueType[]{new Vector3(1.75f, -0.1147079f, 0), new Vector3(0.3f, -0.1147079f, 0), new Vector3(0.05f, -0.1147079f, 0), new Vector3(-1.75f, -0.1147079f, 0)}, new Vector3(1.75f, -0.1147079f, 0));
 	
 	/// <summary>
 	/// The reward fades in over 0.25 s, holds until 1 s and fades out by 1.25 s. The image fade's
 	/// end event closes the banner when there is a reward.
 	/// </summary>
-	private NewCodeAnimationManager.NewTk2dSpriteAlphaAnimation mRewardImgFadeAnim = new NewCodeAnimationManager.NewTk2dSpriteAlphaAnimation(new float[]{0, 0.25f, 1, 1.25f}, new float[]{0f, 1f, 1f, 0f}, 0f);
-	private NewCodeAnimationManager.NewTk2dTextAlphaAnimation mRewardTextFadeAnim = new NewCodeAnimationManager.NewTk2dTextAlphaAnimation(new float[]{0, 0.25f, 1, 1.25f}, new float[]{0f, 1f, 1f, 0f}, 0f);
+	private NewCodeAnimationManager.NewTk2dSpriteAlphaAnimation mRewardImgFadeAnim = new NewCodeAnimationManager.NewTk2dSpriteAlphaAnimation(new float[]{0, 0.25f, 1, 1.25f}, new System.ValueType[]{0f, 1f, 1f, 0f}, 0f);
+	private NewCodeAnimationManager.NewTk2dTextAlphaAnimation mRewardTextFadeAnim = new NewCodeAnimationManager.NewTk2dTextAlphaAnimation(new float[]{0, 0.25f, 1, 1.25f}, new System.ValueType[]{0f, 1f, 1f, 0f}, 0f);
 	
 	public GameObject Obj1;
 	public GameObject Obj2;
