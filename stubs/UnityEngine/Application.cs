@@ -44,9 +44,23 @@ namespace UnityEngine
 		public const int NeverSleep = -1;
 	}
 
-	/// <summary>Only the settings the game makes; the screen size comes with the camera.</summary>
+	/// <summary>The settings the game makes, and the screen size that the host sets.</summary>
 	public sealed class Screen
 	{
+		private static int sWidth = 640;
+		private static int sHeight = 960;
+
+		public static int width { get { return sWidth; } }
+
+		public static int height { get { return sHeight; } }
+
+		/// <summary>Called by the host; the stand-in device starts at 640x960, portrait.</summary>
+		public static void SetResolution(int width, int height, bool fullscreen)
+		{
+			sWidth = width;
+			sHeight = height;
+		}
+
 		public static int sleepTimeout { get; set; }
 
 		public static bool autorotateToLandscapeLeft { get; set; }

@@ -35,6 +35,15 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 
+		public Animation animation { get { return GetComponent<Animation>(); } }
+
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+
+		public Camera camera { get { return GetComponent<Camera>(); } }
+
+		/// <summary>State only: sets the time of that clip's state on this object's Animation.</summary>
+		public void SampleAnimation(AnimationClip animation, float time) { Animation.Sample(this, animation, time); }
+
 		public bool activeSelf { get { return mActiveSelf; } }
 
 		public bool activeInHierarchy

@@ -101,7 +101,8 @@ namespace UnityEngine
 
 		private static readonly Dictionary<Type, List<FieldInfo>> sSerializedFields = new Dictionary<Type, List<FieldInfo>>();
 
-		/// <summary>The fields Unity serializes: public or [SerializeField], not static, readonly or [NonSerialized].</summary>
+		/// <summary>The fields Unity serializes: public or [SerializeField], not static, readonly or [NonSerialized];
+		/// on the engine's own types, also their private state of plain values and references to objects.</summary>
 		internal static List<FieldInfo> SerializedFields(Type type)
 		{
 			List<FieldInfo> fields;
@@ -109,11 +110,21 @@ namespace UnityEngine
 				return fields;
 			fields = new List<FieldInfo>();
 			for (Type t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+			{
+				if (t == typeof(Component) || t == typeof(MonoBehaviour) || t == typeof(ScriptableObject))
+					continue;
+				bool engine = t.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsNotSerialized)
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false) || (engine && IsPlainState(f.FieldType))) && !f.IsInitOnly && !f.IsNotSerialized)
 						fields.Add(f);
+			}
 			sSerializedFields[type] = fields;
 			return fields;
+		}
+
+		private static bool IsPlainState(Type type)
+		{
+			return type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type) || type.IsArray;
 		}
 
 		internal static void CopySerialized(object from, object to, Dictionary<object, object> map)

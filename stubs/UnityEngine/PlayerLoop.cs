@@ -34,6 +34,7 @@ namespace UnityEngine
 		{
 			FrameCount++;
 			Time.Advance(FrameLength);
+			Input.BeginFrame();
 			List<MonoBehaviour> behaviours = Behaviours();
 			foreach (MonoBehaviour b in behaviours)
 				if (!b.mStarted && b.isActiveAndEnabled)
@@ -44,7 +45,10 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours)
 				if (b.mStarted && b.isActiveAndEnabled)
 					Messages.Send(b, "Update");
+			Physics.CheckTriggers();
 			ResumeCoroutines(false);
+			Animation.AdvanceAll(Time.deltaTime);
+			AudioSource.AdvanceAll(FrameLength);
 			ResumeCoroutines(true);
 			FlushDestroyQueue();
 			if (sLevelToLoad != null)
@@ -57,6 +61,7 @@ namespace UnityEngine
 				if (SceneBuilder != null)
 					SceneBuilder(level);
 			}
+			Input.EndFrame();
 		}
 
 		/// <summary>Runs frames for that many simulated seconds.</summary>
@@ -74,6 +79,8 @@ namespace UnityEngine
 			FlushDestroyQueue();
 			sObjects.Clear();
 			sCoroutines.Clear();
+			Physics.ClearTriggers();
+			Input.Reset();
 			sLevelToLoad = null;
 			QuitRequested = false;
 			FrameCount = 0;
