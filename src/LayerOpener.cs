@@ -88,7 +88,7 @@ public static class LayerOpener
 			=>
 			{									
 				//Remove menu
-				LayerManager.Instance.RemoveTopLayer(animate:false);
+				LayerManager.Instance.RemoveTopLayer(useAnimation: false);
 				
 				//Start
 				GameObject.Find("_GameLoop").GetComponent<GameLoop>().TouchedToPlay(removePrevious, chosenSpinnables, avoidMatchStartedEvent);

@@ -139,7 +139,7 @@ public class PauseRoot : IInputReceivable
 	private void Resume()
 	{
 		SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.BackButtonPress.ToString() , false, false, 0.9f, 1.1f);
-		LayerManager.Instance.RemoveTopLayer(animate:false);
+		LayerManager.Instance.RemoveTopLayer(useAnimation: false);
 		// Removes the pause layer before toggling the pause state, so it must only run while the
 		// game is paused.
 		PauseManager.GetInstance().InvertCurrentPauseState();
@@ -168,9 +168,9 @@ public class PauseRoot : IInputReceivable
 		//Return to MainMenu
 		GameObject.Find("_GameLoop").GetComponent<GameLoop>().OnBackToMenu("ExitMainMenu");
 		//Destroy this
-		LayerManager.Instance.RemoveTopLayer(animate:false);		
+		LayerManager.Instance.RemoveTopLayer(useAnimation: false);		
 		//Destroy next layer (HUD)
-		LayerManager.Instance.RemoveTopLayer(animate:false);
+		LayerManager.Instance.RemoveTopLayer(useAnimation: false);
 		//Open main menu
 		LayerManager.Instance.AddLayerOnTop(LayerManager.Layers.MainMenu, true, null, true, true);
 	}
@@ -195,9 +195,9 @@ public class PauseRoot : IInputReceivable
 											GameObject.Find("_GameLoop").GetComponent<GameLoop>().OnBackToMenu("RestartMatch");
 										
 											//Destroy this
-											LayerManager.Instance.RemoveTopLayer(animate:false);		
+											LayerManager.Instance.RemoveTopLayer(useAnimation: false);		
 											//Destroy next layer (HUD)
-											LayerManager.Instance.RemoveTopLayer(animate:false);
+											LayerManager.Instance.RemoveTopLayer(useAnimation: false);
 										
 			
 											//Start new game

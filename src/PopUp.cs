@@ -202,3 +202,9 @@ public class PopUpYesNoDatapack : PopUpAbstractDatapack
 		RemovalFirst = removalFirst;
 	}
 }
+public class PopUpNoButtonDatapack : PopUpAbstractDatapack
+{
+	public PopUpNoButtonDatapack (string title, string text) : base(title, text)
+	{
+	}
+}

@@ -8,7 +8,7 @@ public static class StoreOpener
         SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.ButtonPress.ToString(), false, false, 0.9f, 1.1f);
 
         LayerManager layerManager = LayerManager.Instance;
-        LayerManager.Layers layerId = LayerManager.Layers.eStore;
+        LayerManager.Layers layerId = LayerManager.Layers.Store;
         // Passed as false, so the store is stacked above the current screen rather than made the
         // current layer.
         bool setAsCurrent = false;
@@ -41,7 +41,7 @@ public static class StoreOpener
         SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.ButtonPress.ToString(), false, false, 0.9f, 1.1f);
 
         LayerManager layerManager = LayerManager.Instance;       
-        LayerManager.Layers layerId = LayerManager.Layers.eStore;
+        LayerManager.Layers layerId = LayerManager.Layers.Store;
         bool setAsCurrent = false;
         
         List<KeyValuePair<string, int>> itemListAndTitleId = new List<KeyValuePair<string, int>>();
@@ -72,7 +72,7 @@ public static class StoreOpener
         SoundEffectsPlayer.Instance.Play(Enums.eSoundEffects.ButtonPress.ToString(), false, false, 0.9f, 1.1f);
 
         LayerManager layerManager = LayerManager.Instance;
-        LayerManager.Layers layerId = LayerManager.Layers.eStore;
+        LayerManager.Layers layerId = LayerManager.Layers.Store;
         bool setAsCurrent = false;
 
         List<KeyValuePair<string, int>> itemListAndTitleId = new List<KeyValuePair<string, int>>();
@@ -84,7 +84,7 @@ public static class StoreOpener
         itemListAndTitleId.Add(new KeyValuePair<string, int>(string.Empty, 22));
         itemListAndTitleId.Add(new KeyValuePair<string, int>(string.Empty, 23));
 
-        // All three shops open the same eStore layer and differ only in the data pack passed here.
+        // All three shops open the same Store layer and differ only in the data pack passed here.
         layerManager.AddLayerOnTop(layerId, setAsCurrent, new StoreDataPack(itemListAndTitleId, Strings.STORE_MORE_FUNDING), true);
 
         return;

@@ -42,6 +42,11 @@ namespace UnityEngine
 		public WrapMode preWrapMode = WrapMode.ClampForever;
 		public WrapMode postWrapMode = WrapMode.ClampForever;
 
+		/// <summary>An empty curve; also what the data loader fills in.</summary>
+		public AnimationCurve() : this(new Keyframe[0])
+		{
+		}
+
 		public AnimationCurve(params Keyframe[] keys)
 		{
 			this.keys = keys != null ? (Keyframe[])keys.Clone() : new Keyframe[0];

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -45,6 +46,12 @@ namespace UnityEngine
 				PlayerLoop.QueueDestroy(obj);
 		}
 
+		/// <summary>Every active component of that type in the scene.</summary>
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return PlayerLoop.Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<T>()).ToArray();
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -54,6 +61,12 @@ namespace UnityEngine
 
 		/// <summary>Clones a GameObject hierarchy (or the one a component sits on) or a ScriptableObject.</summary>
 		public static Object Instantiate(Object original)
+		{
+			return Instantiate(original, null);
+		}
+
+		/// <summary>A scene's root object is named as its prefab; a clone made at run time gets "(Clone)".</summary>
+		internal static Object Instantiate(Object original, string name)
 		{
 			if (IsNull(original))
 				throw new ArgumentException("The Object you want to instantiate is null.");
@@ -72,7 +85,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<object, object> pair in new List<KeyValuePair<object, object>>(map))
 				if (pair.Key is Component && !(pair.Key is Transform))
 					CopySerialized((Object)pair.Key, (Object)pair.Value, map);
-			clone.name = source.name + "(Clone)";
+			clone.name = name ?? source.name + "(Clone)";
 			clone.transform.position = source.transform.position;
 			clone.transform.rotation = source.transform.rotation;
 			clone.Activate();

@@ -87,6 +87,12 @@ namespace UnityEngine
 			Time.Reset();
 		}
 
+		/// <summary>Puts a scene's root object into the scene from its prefab, as the player does when it loads a scene.</summary>
+		public static GameObject LoadSceneObject(GameObject prefab)
+		{
+			return (GameObject)Object.Instantiate(prefab, prefab.name);
+		}
+
 		internal static void LoadLevel(string name) { sLevelToLoad = name; }
 
 		internal static void Register(GameObject go)

@@ -54,6 +54,10 @@ namespace UnityEngine
 			Type type;
 			if (!sTypes.TryGetValue(name, out type))
 			{
+				Assembly entry = Assembly.GetEntryAssembly();
+				if (entry != null)
+					foreach (AssemblyName reference in entry.GetReferencedAssemblies())
+						Assembly.Load(reference);
 				type = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a => a.GetTypes())
 					.FirstOrDefault(t => t.FullName == name || (t.Name == name && !t.IsNested && t.Namespace == null))
 					?? typeof(Object).Assembly.GetType("UnityEngine." + name);

@@ -1,0 +1,7 @@
+/// <summary>
+/// What gives coins when destroyed.
+/// </summary>
+public interface ICurrencyGiver
+{
+	int Currency { get; }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// What hurts the bomber when it reaches the end of the battlefield.
+/// </summary>
+public interface IDamager
+{
+	float Damage { get; }
+}

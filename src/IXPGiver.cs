@@ -1,0 +1,7 @@
+/// <summary>
+/// What gives the player experience when destroyed.
+/// </summary>
+public interface IXPGiver
+{
+	int XP { get; }
+}
