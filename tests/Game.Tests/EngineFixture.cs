@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +13,27 @@ public abstract class EngineFixture : IDisposable
 		PlayerLoop.Clear();
 		PlayerLoop.SceneBuilder = null;
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", null);
+	}
+
+	/// <summary>A saved game of its own, with the defaults PersistenceManager writes on a first run.</summary>
+	protected static void UseFreshSave()
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
+		new PersistenceManager();
+	}
+
+	/// <summary>Starts the program on a fresh save and runs the host's commands.</summary>
+	protected static void Play(params string[] commands)
+	{
+		UseFreshSave();
+		Host.Start();
+		foreach (string command in commands)
+			Host.Run(command);
+	}
+
+	protected static bool LayerOpen<T>() where T : IInputReceivable
+	{
+		return UnityEngine.Object.FindObjectsOfType<T>().Length > 0;
 	}
 
 	public void Dispose() { PlayerLoop.Clear(); }

@@ -6,7 +6,7 @@ public class PoolTests : EngineFixture
 	[Fact]
 	public void CraterDecalFromThePrefabGoesBackToThePoolAtTheBattlefieldEnd()
 	{
-		GameObject decal = CrateraDecalPool.Instance.Pop();
+		GameObject decal = new CrateraDecalPool().Pop();
 		Assert.True(decal.activeInHierarchy);
 		decal.transform.position = new Vector3(0f, 0f, 5f);
 		GameObject end = new GameObject("BattlefieldEnd");
