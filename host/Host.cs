@@ -16,7 +16,7 @@ public static class Host
 	public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
 	{
 		{ FIRST_SCENE, new[] { "MusicPlayer", "Camera" } },
-		{ "Game", new[] { "MainCamera", "LevelDesign", "PassiveSkills", "_GameLoop" } },
+		{ "Game", new[] { "MainCamera", "HUDCamera", "LevelDesign", "PassiveSkills", "_GameLoop" } },
 	};
 
 	public static int Main(string[] args)
@@ -69,7 +69,7 @@ public static class Host
 				if (target == null)
 					Console.WriteLine("no active object " + argument);
 				else
-					Touch(Camera.main.WorldToScreenPoint(target.transform.position));
+					Touch(CameraOf(target.transform).WorldToScreenPoint(target.transform.position));
 				break;
 			case "back":
 				Input.FeedKeyDown(KeyCode.Escape);
@@ -85,6 +85,15 @@ public static class Host
 				break;
 		}
 		return true;
+	}
+
+	/// <summary>The camera an object hangs under (a layer's), else the main camera.</summary>
+	private static Camera CameraOf(Transform t)
+	{
+		for (; t != null; t = t.parent)
+			if (t.GetComponent<Camera>() != null)
+				return t.GetComponent<Camera>();
+		return Camera.main;
 	}
 
 	/// <summary>A finger down on the screen point for one frame, then up.</summary>

@@ -331,8 +331,7 @@ public class GameLoop : MonoBehaviour
 	/// </summary>
 	private void WireMatch()
 	{
-		// The layers are shown in front of the main camera, so it is also the HUD's camera.
-		Camera hudCamera = Camera.main;
+		Camera hudCamera = LayerManager.Instance.LayerCamera;
 
 		// Bomber and bombs; the touches reach the bomber once the match is unpaused
 		mBomber.BombDropped += mMissileBar.HandleBombDropped;

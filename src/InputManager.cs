@@ -163,7 +163,7 @@ public class InputManager : MonoBehaviour
 		layer = null;
 		touchable = null;
 
-		Camera camera = Camera.main;
+		Camera camera = LayerManager.Instance.LayerCamera;
 		if (camera == null)
 		{
 			return false;

@@ -281,17 +281,30 @@ public class LayerManager : MonoBehaviour
 	//================================================
 
 	/// <summary>
+	/// The camera that shows the layers: the Game scene's HUD camera, or in a scene without one
+	/// (the pre-loading) its only camera.
+	/// </summary>
+	public Camera LayerCamera
+	{
+		get
+		{
+			GameObject hudCamera = GameObject.Find("HUDCamera");
+			return hudCamera != null ? hudCamera.GetComponent<Camera>() : Camera.main;
+		}
+	}
+
+	/// <summary>
 	/// A copy of the layer's prefab, named as the layer and placed at that distance in front of the
-	/// main camera, facing it and moving with it. It is scaled so that the screen spans
-	/// NormalizedScreenWidth by NormalizedScreenHeight of its own units, as a camera of
-	/// RequiredOrtographicSize shows them, whether the main camera is orthographic or not.
+	/// layer camera, facing it. It is scaled so that the screen spans NormalizedScreenWidth by
+	/// NormalizedScreenHeight of its own units, as a camera of RequiredOrtographicSize shows them,
+	/// whether that camera is orthographic or not.
 	/// </summary>
 	private GameObject Open(Layers layer, float distance)
 	{
 		GameObject layerObj = (GameObject)Instantiate(Resources.Load("Layers/" + layer));
 		layerObj.name = layer.ToString();
 
-		Camera camera = Camera.main;
+		Camera camera = LayerCamera;
 		if (camera != null)
 		{
 			float halfHeight = camera.orthographic
