@@ -17,12 +17,7 @@ namespace UnityEngine
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	/// <summary>The stand-in's operations finish at once.</summary>
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get { return true; } }
-
-		public float progress { get { return 1f; } }
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{

@@ -45,15 +45,10 @@ namespace UnityEngine
 		private static bool sMouseHeld;
 		private static bool sMouseDown;
 		private static bool sMouseUp;
-		private static bool sMultiTouchEnabled = true;
-
-		public static bool multiTouchEnabled { get { return sMultiTouchEnabled; } set { sMultiTouchEnabled = value; } }
 
 		public static int touchCount { get { return sTouches.Count; } }
 
 		public static Touch[] touches { get { return sTouches.ToArray(); } }
-
-		public static Touch GetTouch(int index) { return sTouches[index]; }
 
 		public static Vector3 mousePosition { get { return sMousePosition; } }
 
@@ -65,9 +60,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && sMouseUp; }
 
 		public static bool GetKeyDown(KeyCode key) { return key == KeyCode.Mouse0 ? sMouseDown : sKeysDown.Contains(key); }
-
-		/// <summary>A fed key is held for one frame.</summary>
-		public static bool GetKey(KeyCode key) { return key == KeyCode.Mouse0 ? GetMouseButton(0) : sKeysDown.Contains(key); }
 
 		/// <summary>For the host: a touch seen during the next frame. It also moves and presses or releases mouse
 		/// button 0, as Unity's touch-to-mouse emulation does.</summary>
@@ -128,7 +120,6 @@ namespace UnityEngine
 			sLastPositions.Clear();
 			sMousePosition = Vector3.zero;
 			sMouseHeld = false;
-			sMultiTouchEnabled = true;
 		}
 	}
 }

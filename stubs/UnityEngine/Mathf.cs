@@ -105,12 +105,7 @@ namespace UnityEngine
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 
-		public static bool Approximately(float a, float b)
-		{
-			return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
-		}
 
 		public static float Repeat(float t, float length)
 		{
@@ -121,15 +116,6 @@ namespace UnityEngine
 		{
 			t = Repeat(t, length * 2f);
 			return length - Abs(t - length);
-		}
-
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			if (Abs(target - current) <= maxDelta)
-			{
-				return target;
-			}
-			return current + Sign(target - current) * maxDelta;
 		}
 	}
 }

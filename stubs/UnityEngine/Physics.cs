@@ -145,11 +145,6 @@ namespace UnityEngine
 		{
 			return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(sNames, layerName);
 		}
-
-		public static string LayerToName(int layer)
-		{
-			return layer >= 0 && layer < sNames.Length ? sNames[layer] : "";
-		}
 	}
 
 	public struct RaycastHit

@@ -58,8 +58,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		get { return mLibrary != null && mDefaultClipId >= 0 && mDefaultClipId < mLibrary.clips.Length ? mLibrary.clips[mDefaultClipId] : null; }
 	}
 
-	public bool Playing { get { return mPlayback.Playing; } }
-
 	/// <summary>Plays the last clip played, or else the default clip, from its first frame.</summary>
 	public void Play()
 	{

@@ -35,8 +35,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 
 	private readonly tk2dClipPlayback mPlayback = new tk2dClipPlayback();
 
-	public bool Playing { get { return mPlayback.Playing; } }
-
 	/// <summary>Plays the clip `clipId` from its first frame.</summary>
 	public void Play()
 	{
