@@ -71,20 +71,19 @@ namespace UnityEngine
 				Step();
 		}
 
-		/// <summary>Destroys every object at once and starts the clock again: a fresh player.</summary>
+		/// <summary>Destroys at once every object not kept by DontDestroyOnLoad, as loading an empty scene does,
+		/// and drops pending input, scene loads and pauses. The kept objects stay, like the game's static
+		/// singletons that point at them, since both live as long as the process.</summary>
 		public static void Clear()
 		{
-			foreach (GameObject root in sObjects.Where(go => go.transform.parent == null).ToList())
+			foreach (GameObject root in sObjects.Where(go => go.transform.parent == null && !go.mKeepOnLoad).ToList())
 				Object.Destroy(root);
 			FlushDestroyQueue();
-			sObjects.Clear();
-			sCoroutines.Clear();
 			Physics.ClearTriggers();
 			Input.Reset();
 			sLevelToLoad = null;
 			QuitRequested = false;
-			FrameCount = 0;
-			Time.Reset();
+			Time.timeScale = 1f;
 		}
 
 		/// <summary>Puts a scene's root object into the scene from its prefab, as the player does when it loads a scene.</summary>

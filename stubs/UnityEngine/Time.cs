@@ -17,12 +17,5 @@ namespace UnityEngine
 			deltaTime = frameLength * sTimeScale;
 			time += deltaTime;
 		}
-
-		internal static void Reset()
-		{
-			deltaTime = 0;
-			time = 0;
-			sTimeScale = 1f;
-		}
 	}
 }

@@ -31,6 +31,5 @@ public class BootTests : EngineFixture
 		Assert.Equal("Game", built);
 		Assert.True(logo == null);
 		Assert.True(host != null);
-		Assert.Same(host, GameObject.Find("AsyncSurrogate"));
 	}
 }

@@ -1,9 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The stand-in engine is one static player, as Unity is: tests run one at a time, each on a fresh player.
+// The stand-in engine is one static player, as Unity is: tests run one at a time, each on a cleared scene.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public abstract class EngineFixture : IDisposable
@@ -11,6 +12,7 @@ public abstract class EngineFixture : IDisposable
 	protected EngineFixture()
 	{
 		PlayerLoop.Clear();
+		PlayerLoop.FrameLength = 1f / 30f;
 		PlayerLoop.SceneBuilder = null;
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", null);
 	}
@@ -29,6 +31,27 @@ public abstract class EngineFixture : IDisposable
 		Host.Start();
 		foreach (string command in commands)
 			Host.Run(command);
+	}
+
+	/// <summary>A save past the first match's tutorial, with the pre-match's features unlocked.</summary>
+	protected static void PlayVeteran(params string[] commands)
+	{
+		Play();
+		foreach (Type phase in Util.GetSubclasses<TutorialPhases.TutorialPhase>())
+			PersistenceManager.Instance.SetInt("TutorialPhaseComplete_" + phase, 1);
+		PersistenceManager.Instance.SetInt("EverSeenSpinningWheel", 1);
+		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_Consumable_Nuclear), 1);
+		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_SpecialMission), 1);
+		foreach (string command in commands)
+			Host.Run(command);
+	}
+
+	/// <summary>The text of the active text mesh of that name, or of that name under a parent ("PopUp/Text").</summary>
+	protected static string Text(string path)
+	{
+		string[] names = path.Split('/');
+		return UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>()
+			.First(t => t.name == names[names.Length - 1] && (names.Length == 1 || t.transform.parent.name == names[0])).text;
 	}
 
 	protected static bool LayerOpen<T>() where T : IInputReceivable

@@ -1,0 +1,58 @@
+using UnityEngine;
+using Xunit;
+
+public class MatchTests : EngineFixture
+{
+	[Fact]
+	public void PreMatchWheelPicksASpinnableOfEachKindAndTheMatchTracksItsMission()
+	{
+		PlayVeteran("wait 4", "tap GoToWarButton", "wait 1", "tap SpinButton", "wait 3");
+		Assert.True(LayerOpen<PreMatch>());
+		Assert.DoesNotContain(Object.FindObjectsOfType<tk2dTextMesh>(), t => t.name == "ChosenSpinnable" && t.text == "???");
+
+		Host.Run("tap GoToWarButton");
+		Host.Run("wait 2");
+
+		Assert.True(LayerOpen<HUD>());
+		// The mission is drawn at random: its progress reads current/target.
+		Assert.Matches(@"^\d+/[1-9]\d*$", Text("MissionProgressNumbers"));
+	}
+
+	[Fact]
+	public void NuclearBombDestroysTheVehiclesOnTheField()
+	{
+		PlayVeteran("wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton", "wait 6");
+		int vehicles = Object.FindObjectsOfType<EnemyVehicle>().Length;
+		Assert.True(vehicles > 0);
+
+		Host.Run("tap ConsumableNuclear");
+		Host.Run("wait 4");
+
+		Assert.Equal(4, PersistenceManager.Instance.GetInt("ConsumableQtt_" + typeof(NuclearBomb)));
+		Assert.True(int.Parse(Text("Score")) > 0);
+	}
+
+	[Fact]
+	public void VehiclesGettingThroughEndTheMatchOnTheStatistics()
+	{
+		PlayVeteran("wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton", "wait 150");
+
+		Assert.True(LayerOpen<GameOverStats1>());
+		Assert.False(LayerOpen<HUD>());
+		Assert.Equal(1, PersistenceManager.Instance.GetInt("MatchesPlayedTotal"));
+	}
+
+	[Fact]
+	public void PauseLeadsBackToTheMenuAfterConfirming()
+	{
+		PlayVeteran("wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton", "wait 2", "tap PauseButton", "wait 1");
+		Assert.True(LayerOpen<PauseRoot>());
+		Assert.Equal(0f, Time.timeScale);
+
+		foreach (string command in new[] { "tap 1_Menu", "wait 1", "tap YesButton", "wait 1" })
+			Host.Run(command);
+
+		Assert.True(LayerOpen<MainMenu>());
+		Assert.False(LayerOpen<HUD>());
+	}
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using Xunit;
+
+public class StoreTests : EngineFixture
+{
+	private const string BASE_WEAPON_LEVEL = "PassiveBomberModifications_ExtraBombs";
+
+	[Fact]
+	public void BuyingAnUpgradeWithCoinsRaisesItsLevelAndSpendsTheCoins()
+	{
+		Play("wait 4");
+		PersistenceManager.Instance.SetInt("Currency", 1000);
+
+		foreach (string command in new[] { "tap ArmoryButton", "wait 1", "tap Button02-Upgrades", "wait 1", "tap BuyButton8", "wait 1" })
+			Host.Run(command);
+
+		Assert.Equal(800, PersistenceManager.Instance.GetInt("Currency"));
+		Assert.Equal(1, PersistenceManager.Instance.GetInt(BASE_WEAPON_LEVEL));
+	}
+
+	[Fact]
+	public void BuyingWithoutEnoughCoinsOffersMoreAndBuysNothing()
+	{
+		Play("wait 4", "tap ArmoryButton", "wait 1", "tap Button02-Upgrades", "wait 1", "tap BuyButton8", "wait 1");
+
+		Assert.True(LayerOpen<PopUp>());
+		Assert.Equal(0, PersistenceManager.Instance.GetInt(BASE_WEAPON_LEVEL));
+	}
+
+	[Fact]
+	public void CoinPackIsRefusedByTheUnpaidBillingAndSaysSo()
+	{
+		Play("wait 4", "tap MoreCoinsBtn", "wait 1", "tap BuyButton03", "wait 1");
+
+		Assert.Equal(Strings.PopUpTexts.PURCHASES_PURCHASE_FINISHED_DESC_FAIL, Text("PopUp/Text"));
+		Assert.Equal(0, PersistenceManager.Instance.GetInt("Currency"));
+	}
+
+	[Fact]
+	public void PaidCoinPackAddsItsCoinsAndDiamonds()
+	{
+		Play("wait 4", "tap MoreCoinsBtn", "wait 1");
+		Unibiller.SetNextPurchaseAnswer(true);
+
+		Host.Run("tap BuyButton03");
+
+		Assert.True(PersistenceManager.Instance.GetInt("Currency") > 0);
+		Assert.True(PersistenceManager.Instance.GetInt("HardCurrency") > 0);
+	}
+}
