@@ -1,5 +1,6 @@
-// Stand-ins for Unity's legacy animation: AnimationClip, TrackedReference, AnimationState and Animation.
-// Only the clip times are kept (they advance with Time.deltaTime); nothing is sampled onto the objects.
+// Stand-ins for Unity's legacy animation: AnimationEvent, AnimationClip, TrackedReference, AnimationState and Animation.
+// Only the clip times are kept (they advance with Time.deltaTime); nothing is sampled onto the objects, but the
+// clips' events are sent to the objects as their times pass.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,15 +8,25 @@ using System.Linq;
 
 namespace UnityEngine
 {
+	/// <summary>A call of a function on the animated object when its clip's time passes this time.</summary>
+	public sealed class AnimationEvent
+	{
+		public float time;
+		public string functionName;
+	}
+
 	public sealed class AnimationClip : Object
 	{
 		private float mLength;
 		private WrapMode mWrapMode;
+		private AnimationEvent[] mEvents = new AnimationEvent[0];
 
 		/// <summary>Read-only in Unity; the private setter is for the data loader.</summary>
 		public float length { get { return mLength; } private set { mLength = value; } }
 
 		public WrapMode wrapMode { get { return mWrapMode; } set { mWrapMode = value; } }
+
+		public AnimationEvent[] events { get { return mEvents; } set { mEvents = value; } }
 	}
 
 	public class TrackedReference
@@ -72,17 +83,43 @@ namespace UnityEngine
 		}
 
 		/// <summary>A clip played once stops and rewinds when its time passes either end, as in Unity; the other
-		/// modes keep playing, and like Unity's their time runs on past the length.</summary>
+		/// modes keep playing, and like Unity's their time runs on past the length. Then the events passed are sent.</summary>
 		internal void Advance(float deltaTime)
 		{
 			if (!mEnabled)
 				return;
+			float before = mTime;
 			mTime += deltaTime * mSpeed;
 			WrapMode mode = mWrapMode == WrapMode.Default ? mAnimation.wrapMode : mWrapMode;
 			if (mode == WrapMode.ClampForever)
 				mTime = Mathf.Clamp(mTime, 0, length);
-			else if (mode != WrapMode.Loop && mode != WrapMode.PingPong && ((mSpeed > 0 && mTime >= length) || (mSpeed < 0 && mTime <= 0)))
+			float after = mTime;
+			bool repeats = mode == WrapMode.Loop || mode == WrapMode.PingPong;
+			if (!repeats && mode != WrapMode.ClampForever && ((mSpeed > 0 && mTime >= length) || (mSpeed < 0 && mTime <= 0)))
 				Stop();
+			SendEvents(before, after, mode == WrapMode.Loop, !repeats);
+		}
+
+		/// <summary>Sends each of the clip's events that the time passed, going from 'before' to 'after' (backwards when
+		/// 'after' is less), to the object like SendMessage, with the event as argument. An event at 'before' goes now
+		/// and one at 'after' on the next frame, unless the clip stops or stays at 'after', so an end's events go once.
+		/// A looping clip's events come round every loop; a ping-pong clip's go on its first pass only.</summary>
+		private void SendEvents(float before, float after, bool loop, bool stopsAtEnds)
+		{
+			if (before == after || length <= 0)
+				return;
+			bool forward = after > before;
+			bool atEnd = stopsAtEnds && (forward ? after >= length : after <= 0);
+			int first = loop ? Mathf.FloorToInt(Math.Min(before, after) / length) : 0;
+			int last = loop ? Mathf.FloorToInt(Math.Max(before, after) / length) : 0;
+			List<AnimationEvent> passed = (from k in Enumerable.Range(first, last - first + 1)
+				from e in mClip.events ?? new AnimationEvent[0]
+				let t = e.time + k * length
+				where forward ? t >= before && (t < after || (atEnd && t <= after)) : t <= before && (t > after || (atEnd && t >= after))
+				orderby forward ? t : -t
+				select e).ToList();
+			foreach (AnimationEvent e in passed)
+				mAnimation.gameObject.SendMessage(e.functionName, e, SendMessageOptions.RequireReceiver);
 		}
 	}
 
