@@ -86,7 +86,7 @@ public class PowerUpEnergyBehavior : MonoBehaviour
             // The step is capped at the remaining distance so the pickup lands exactly on the
             // destination. At speed 3 and 0.02 s per frame it moves 0.06 units.
             Vector3 movement = distanceToMove.magnitude > diff.magnitude ? diff : distanceToMove;
-            transform.Translate(movement);
+            transform.Translate(movement, Space.World);
 
             // Arrival is tested on squared distance within 0.0001.
             if (Util.Aproximate((mDestination - transform.position).sqrMagnitude, 0, 0.0001f))

@@ -33,6 +33,22 @@ public class MatchTests : EngineFixture
 	}
 
 	[Fact]
+	public void KillsSendTheirEnergyToTheComboBar()
+	{
+		PlayVeteran();
+		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_OnFireMode), 1);
+		foreach (string command in new[] { "wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton", "wait 6" })
+			Host.Run(command);
+		int reached = 0;
+		PowerUpEnergyPool.Instance.EnergyReachedBar += (sender, e) => reached++;
+
+		Host.Run("tap ConsumableNuclear");
+		Host.Run("wait 4");
+
+		Assert.True(reached > 0);
+	}
+
+	[Fact]
 	public void VehiclesGettingThroughEndTheMatchOnTheStatistics()
 	{
 		PlayVeteran("wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton", "wait 150");
