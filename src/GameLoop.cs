@@ -126,6 +126,11 @@ public class GameLoop : MonoBehaviour
 	void OnDestroy()
 	{
 		MissionManager.Instance.MissionComplete -= HandleMissionComplete;
+		// The pools and managers kept across scenes must not call into a match that is gone.
+		if (mMatchRunning)
+		{
+			UnwireMatch();
+		}
 	}
 
 	#region Match start

@@ -46,6 +46,13 @@ public abstract class EngineFixture : IDisposable
 			Host.Run(command);
 	}
 
+	/// <summary>Runs the program a second at a time until the condition holds, for at most that long.</summary>
+	protected static void WaitUntil(Func<bool> condition, int seconds)
+	{
+		for (int i = 0; i < seconds && !condition(); i++)
+			Host.Run("wait 1");
+	}
+
 	/// <summary>The text of the active text mesh of that name, or of that name under a parent ("PopUp/Text").</summary>
 	protected static string Text(string path)
 	{

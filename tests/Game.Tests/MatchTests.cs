@@ -21,9 +21,9 @@ public class MatchTests : EngineFixture
 	[Fact]
 	public void NuclearBombDestroysTheVehiclesOnTheField()
 	{
-		PlayVeteran("wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton", "wait 6");
-		int vehicles = Object.FindObjectsOfType<EnemyVehicle>().Length;
-		Assert.True(vehicles > 0);
+		PlayVeteran("wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton");
+		// Enemies and allies come at random.
+		WaitUntil(() => Object.FindObjectsOfType<EnemyVehicle>().Length > 0, 30);
 
 		Host.Run("tap ConsumableNuclear");
 		Host.Run("wait 4");
@@ -37,8 +37,9 @@ public class MatchTests : EngineFixture
 	{
 		PlayVeteran();
 		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_OnFireMode), 1);
-		foreach (string command in new[] { "wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton", "wait 6" })
+		foreach (string command in new[] { "wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton" })
 			Host.Run(command);
+		WaitUntil(() => Object.FindObjectsOfType<EnemyVehicle>().Length > 0, 30);
 		int reached = 0;
 		PowerUpEnergyPool.Instance.EnergyReachedBar += (sender, e) => reached++;
 
