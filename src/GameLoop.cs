@@ -130,6 +130,7 @@ public class GameLoop : MonoBehaviour
 		if (mMatchRunning)
 		{
 			UnwireMatch();
+			ProjectilePool.Instance.OnGameReset();
 		}
 	}
 
@@ -728,6 +729,7 @@ public class GameLoop : MonoBehaviour
 		mOverseer.OnGameReset();
 		mOnFireManager.OnGameReset();
 		mBombPool.OnGameReset();
+		ProjectilePool.Instance.OnGameReset();
 		ConsumableEffectsManager.Instance.OnGameReset();
 		LevelDesign.Instance.OnGameEnd();
 

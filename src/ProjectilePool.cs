@@ -86,6 +86,14 @@ public class ProjectilePool
 		return projectile;
 	}
 
+	/// <summary>
+	/// A match that ends takes its projectiles still in flight off the field.
+	/// </summary>
+	public void OnGameReset()
+	{
+		new List<Projectile>(mPool_Out).ForEach(Push);
+	}
+
 	private void HandleBattlefieldEndReached(object sender, Projectile.BattlefieldEndReachedEventArgs e)
 	{
 		if (ProjectileReachedEnd != null)
