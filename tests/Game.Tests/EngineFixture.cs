@@ -11,6 +11,9 @@ public abstract class EngineFixture : IDisposable
 {
 	protected EngineFixture()
 	{
+		// A new run of the program: the layers the last one had open go with their manager.
+		foreach (LayerManager layers in UnityEngine.Object.FindObjectsOfType<LayerManager>())
+			UnityEngine.Object.Destroy(layers.gameObject);
 		PlayerLoop.Clear();
 		PlayerLoop.FrameLength = 1f / 30f;
 		PlayerLoop.SceneBuilder = null;
@@ -22,6 +25,9 @@ public abstract class EngineFixture : IDisposable
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
 		new PersistenceManager();
+		// A new run of the program: its plain singletons start again, on this save.
+		foreach (Type singleton in new[] { typeof(TutorialManager), typeof(DialogCaller), typeof(MissionManager) })
+			singleton.GetProperty("Instance").SetValue(null, Activator.CreateInstance(singleton, true));
 	}
 
 	/// <summary>Starts the program on a fresh save and runs the host's commands.</summary>
@@ -59,6 +65,13 @@ public abstract class EngineFixture : IDisposable
 		string[] names = path.Split('/');
 		return UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>()
 			.First(t => t.name == names[names.Length - 1] && (names.Length == 1 || t.transform.parent.name == names[0])).text;
+	}
+
+	/// <summary>Reads the dialog on screen to its end, as a player taps through its pages.</summary>
+	protected static void ReadDialog()
+	{
+		for (int i = 0; i < 30 && LayerOpen<DialogScreen>(); i++)
+			Host.Run(GameObject.Find("OkButton") != null ? "tap OkButton" : GameObject.Find("NextButton") != null ? "tap NextButton" : "wait 0.5");
 	}
 
 	protected static bool LayerOpen<T>() where T : IInputReceivable
