@@ -17,6 +17,17 @@ public class GameLoop : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// A boss spawn places one boss: the match keeps one boss fight at a time.
+	/// </summary>
+	private class OneBossRandomizer : Randomizer
+	{
+		public override int GetRandomAmmount(Dictionary<int, int> chances)
+		{
+			return 1;
+		}
+	}
+
 	#region Serialized references
 	public BomberConfigs BomberConfigs;
 	public LifeManagerConfigs LifeManagerConfigs;
@@ -152,6 +163,7 @@ public class GameLoop : MonoBehaviour
 		}
 
 		ApplyPassiveSkills();
+		MissionManager.Instance.ResetCurrentMissionsProgress();
 		LevelDesign.Instance.OnGameReset();
 		LevelDesign.Instance.SetPlayerLevelConfigs(PlayerLevelConfigs);
 		LevelDesign.Instance.OnGameStart();
@@ -169,7 +181,7 @@ public class GameLoop : MonoBehaviour
 		mScoreManager = new ScoreManager(PlayerLevelConfigs, mScoreManagerConfigs, mOverseer, mLifeManager, mBomber, mOnFireManager);
 		mConsumablesManager = new ConsumablesManager(mConsumablesConfigs, mOverseer, BombFromPosition, BombToPosition, BombExplosionPosition, SceneLight, mEquippedConsumables);
 		mVehicleSpawner = new VehicleSpawner(mOverseer, ColumnOccupationConfigs, mVehiclePool, randomizer, false);
-		mBossSpawner = new BossSpawner(mOverseer, ColumnOccupationConfigs, mBossPool, randomizer, true);
+		mBossSpawner = new BossSpawner(mOverseer, ColumnOccupationConfigs, mBossPool, new OneBossRandomizer(), true);
 		mGoldBoxSpawner = new GoldBoxSpawner(mOverseer, ColumnOccupationConfigs, mGoldBoxPool, randomizer, true, mPowerUpMeterManager);
 
 		mSpawnTimers.Clear();
@@ -409,6 +421,10 @@ public class GameLoop : MonoBehaviour
 		mConsumablesManager.ConsumableCooldownValueChange += mSpecialWeaponsRoot.OnConsumableCooldownValueChange;
 		mConsumablesManager.ConsumableCooldownTimerChange += mSpecialWeaponsRoot.OnConsumableCooldownTimerChange;
 		mConsumablesManager.SpecialWeaponDetonated += HandleSpecialWeaponDetonated;
+		if (TutorialManager.Instance.Active)
+		{
+			mConsumablesManager.SpecialWeaponConsumed += TutorialManager.Instance.HandleEvent;
+		}
 
 		// Battlefield and bosses
 		mOverseer.BossEnteredBattlefield += mBossAvatarRoot.HandleBossEnteredBattlefield;
@@ -456,6 +472,7 @@ public class GameLoop : MonoBehaviour
 		mOverseer.BossHit -= mBossAvatarRoot.HandleBossHit;
 		mOverseer.SpawnableDestroyed_Before -= HandleSpawnableDestroyed_Before;
 		mOverseer.DeactivateTutorialEvents();
+		mConsumablesManager.SpecialWeaponConsumed -= TutorialManager.Instance.HandleEvent;
 	}
 
 	/// <summary>

@@ -147,7 +147,8 @@ public class InputManager : MonoBehaviour
 			}
 		}
 
-		if (UnhandledTouch != null)
+		// While the game is paused the touches that no layer took go nowhere.
+		if (UnhandledTouch != null && !PauseManager.GetInstance().IsGamePaused())
 		{
 			UnhandledTouch(position, phase, fingerId);
 		}

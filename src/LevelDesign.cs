@@ -766,6 +766,9 @@ public class LevelDesign : MonoBehaviour
 
 	public void OnGameReset()
 	{
+		// Clearing the boss advances the phase, so it comes before the phase is set. It also resets
+		// elapsed time and sets mCurrentBossIndex to the "no boss" slot.
+		CurrentBossFight = null;
 		mEnrageMultiplier = 1f;
 		mEnrageEllapsed = 0f;
 		// Base is zeroed before the current difficulty. Setting CurrentPhase to 1 then skips the
@@ -776,9 +779,6 @@ public class LevelDesign : MonoBehaviour
 		CurrentPhase = 1;
 		mEllapsed = 0;
 		mCurrentPlayerLevel = PersistenceManager.Instance.GetInt("PlayerLevel");
-		// Clearing the boss also resets elapsed time and sets mCurrentBossIndex to the "no boss"
-		// slot.
-		CurrentBossFight = null;
 
 		mBossRushMode = false;
 		mNoBossMode = false;

@@ -182,7 +182,7 @@ public class PowerUpManager
 
     private void RemoveAllEffects(bool naturallyFinished)
     {
-        mActiveEffects.ForEach(delegate(Effect effect)
+        new List<Effect>(mActiveEffects).ForEach(delegate(Effect effect)
         {
             RemoveEffect(effect, naturallyFinished);
         });

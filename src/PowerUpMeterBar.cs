@@ -49,7 +49,7 @@ public class PowerUpMeterBar : AbstractSlicedBar {
 		if (Util.Compare(elapsed, DURATION, 0.001f) <= 0)
 		{
 			float val = Mathf.Lerp(fromValue, toValue, elapsed / DURATION);
-			ChangeMeter(val);
+			ChangeMeter(val / MAX_BAR_HEIGHT);
 			
 			// Tolerance of 2 units lets the event fire just before the exact top.
 			if (Util.Compare(val, MAX_BAR_HEIGHT, 2f) >= 0 && mMaxed){

@@ -348,9 +348,12 @@ public class TutorialPhases
 
         private void HandleDialogDismissed(object sender, DialogCaller.DialogDimissedEventArgs e)
         {
-            // The handler unsubscribes on every dismissal, and each dialog call subscribes again.
-            // This keeps at most one subscription per shown dialog.
-            DialogCaller.Instance.DialogDismissed -= HandleDialogDismissed;
+            // The handler unsubscribes on the dismissal of one of this phase's own dialogs, and each
+            // dialog call subscribes again. This keeps at most one subscription per shown dialog.
+            if (e.CurrentDialog == GetTriggerDialog() || e.CurrentDialog == GetErrorDialog() || e.CurrentDialog == GetCompleteDialog())
+            {
+                DialogCaller.Instance.DialogDismissed -= HandleDialogDismissed;
+            }
 
             if (e.CurrentDialog == GetTriggerDialog() || e.CurrentDialog == GetErrorDialog())
             {

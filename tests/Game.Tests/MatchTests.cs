@@ -66,10 +66,43 @@ public class MatchTests : EngineFixture
 		Assert.True(LayerOpen<PauseRoot>());
 		Assert.Equal(0f, Time.timeScale);
 
+		// While paused the bomber takes no touch.
+		Host.Run("touch 320 500");
+		Assert.Empty(Object.FindObjectsOfType<Bomb>());
+
 		foreach (string command in new[] { "tap 1_Menu", "wait 1", "tap YesButton", "wait 1" })
 			Host.Run(command);
 
 		Assert.True(LayerOpen<MainMenu>());
 		Assert.False(LayerOpen<HUD>());
+	}
+
+	[Fact]
+	public void ABossSpawnPlacesOneBossAndTheNextMatchStartsAfresh()
+	{
+		PlayVeteran("wait 4");
+		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_Boss_Thunderhawk), 1);
+		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_Boss_Warhead), 1);
+		// Every spawn draws three, and the first boss comes after five seconds.
+		LevelDesign.Instance.GetSpawnAmmountChances()[1] = 0;
+		LevelDesign.Instance.GetSpawnAmmountChances()[2] = 0;
+		LevelDesign.Instance.GetSpawnAmmountChances()[3] = 1;
+		LevelDesign.Instance.GetFixedSpawnTimers()[typeof(AbstractBoss)] = 5;
+		Host.Run("tap GoToWarButton");
+		Host.Run("wait 1");
+		Host.Run("tap GoToWarButton");
+		WaitUntil(() => Object.FindObjectsOfType<AbstractBoss>().Length > 0, 20);
+		Host.Run("wait 1");
+		Assert.Single(Object.FindObjectsOfType<AbstractBoss>());
+		foreach (System.Enum message in System.Enum.GetValues(typeof(Enums.eMissionMessages)))
+			MissionManager.Instance.HandleMessage((Enums.eMissionMessages)message, 1);
+		Assert.Contains(MissionManager.Instance.GetCurrentMissions(), mission => mission.GetCurrentValue() > 0);
+
+		foreach (string command in new[] { "tap PauseButton", "wait 1", "tap 1_Menu", "wait 1", "tap YesButton", "wait 1", "tap GoToWarButton", "wait 1", "tap GoToWarButton", "wait 1" })
+			Host.Run(command);
+
+		Assert.True(LayerOpen<HUD>());
+		Assert.Equal(1, LevelDesign.Instance.CurrentPhase);
+		Assert.All(MissionManager.Instance.GetCurrentMissions(), mission => Assert.Equal(0, mission.GetCurrentValue()));
 	}
 }
