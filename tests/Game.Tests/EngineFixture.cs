@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -9,11 +10,20 @@ using Xunit;
 
 public abstract class EngineFixture : IDisposable
 {
+	/// <summary>The game's own singletons that are plain objects, pools of kept objects among them.</summary>
+	private static readonly Type[] SINGLETONS = { typeof(TutorialManager), typeof(DialogCaller), typeof(MissionManager),
+		typeof(CrateraDecalPool), typeof(BombExplosionPool), typeof(ProjectilePool), typeof(PowerUpEnergyPool),
+		typeof(StreakDisplayPool), typeof(NuclearBombExplosionPool), typeof(NuclearBombPool), typeof(ParticlePool) };
+
+	/// <summary>What keeps objects across scenes under a root of its own name: the pools, the layer manager and the
+	/// delayed actions' host.</summary>
+	private static readonly Type[] KEPT = SINGLETONS.Concat(new[] { typeof(LayerManager), typeof(AsyncSurrogate) }).ToArray();
+
 	protected EngineFixture()
 	{
-		// A new run of the program: the layers the last one had open go with their manager.
-		foreach (LayerManager layers in UnityEngine.Object.FindObjectsOfType<LayerManager>())
-			UnityEngine.Object.Destroy(layers.gameObject);
+		// A new run of the program: the objects its managers and pools keep across scenes go with them.
+		foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null && KEPT.Any(type => type.Name == t.name)))
+			UnityEngine.Object.Destroy(root.gameObject);
 		PlayerLoop.Clear();
 		PlayerLoop.FrameLength = 1f / 30f;
 		PlayerLoop.SceneBuilder = null;
@@ -26,7 +36,7 @@ public abstract class EngineFixture : IDisposable
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
 		new PersistenceManager();
 		// A new run of the program: its plain singletons start again, on this save.
-		foreach (Type singleton in new[] { typeof(TutorialManager), typeof(DialogCaller), typeof(MissionManager) })
+		foreach (Type singleton in SINGLETONS)
 			singleton.GetProperty("Instance").SetValue(null, Activator.CreateInstance(singleton, true));
 	}
 
@@ -65,6 +75,31 @@ public abstract class EngineFixture : IDisposable
 		string[] names = path.Split('/');
 		return UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>()
 			.First(t => t.name == names[names.Length - 1] && (names.Length == 1 || t.transform.parent.name == names[0])).text;
+	}
+
+	/// <summary>Every spawn draws an amount of none: the field holds only what the test puts there.</summary>
+	protected static void NoSpawnDraws()
+	{
+		foreach (int amount in new[] { 1, 2, 3 })
+			LevelDesign.Instance.GetSpawnAmmountChances()[amount] = 0;
+	}
+
+	/// <summary>The first spawnable of that kind on the screen, or null.</summary>
+	protected static T OnScreen<T>() where T : Spawnable
+	{
+		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(s => Camera.main.WorldToScreenPoint(s.transform.position).y < Screen.height);
+	}
+
+	/// <summary>Touches where the spawnable will be when a missile touched now lands, as a player leads a
+	/// moving target: its screen point through the main camera, read twice a fifth of a second apart.</summary>
+	protected static void Bomb(Spawnable target)
+	{
+		const float FALL_TIME = 1.5f, LOOK = 0.2f;
+		Vector3 before = Camera.main.WorldToScreenPoint(target.transform.position);
+		Host.Run("wait " + LOOK.ToString(CultureInfo.InvariantCulture));
+		Vector3 now = Camera.main.WorldToScreenPoint(target.transform.position);
+		Vector3 aim = now + (now - before) * (FALL_TIME / LOOK);
+		Host.Run(string.Format(CultureInfo.InvariantCulture, "touch {0:0} {1:0}", aim.x, aim.y));
 	}
 
 	/// <summary>Reads the dialog on screen to its end, as a player taps through its pages.</summary>

@@ -105,4 +105,67 @@ public class MatchTests : EngineFixture
 		Assert.Equal(1, LevelDesign.Instance.CurrentPhase);
 		Assert.All(MissionManager.Instance.GetCurrentMissions(), mission => Assert.Equal(0, mission.GetCurrentValue()));
 	}
+
+	[Fact]
+	public void DestroyingAnAllyCostsShield()
+	{
+		PlayVeteran("wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton");
+		WaitUntil(() => OnScreen<AlliedVehicle>() != null, 60);
+		AlliedVehicle ally = OnScreen<AlliedVehicle>();
+		tk2dSlicedSprite shield = Object.FindObjectsOfType<ShieldBar>()[0].GetComponent<tk2dSlicedSprite>();
+		float full = shield.dimensions.x;
+
+		for (int i = 0; i < 3 && ally.gameObject.activeInHierarchy; i++)
+		{
+			Bomb(ally);
+			Host.Run("wait 1.6");
+		}
+
+		Assert.False(ally.gameObject.activeInHierarchy);
+		Assert.True(shield.dimensions.x < full);
+	}
+
+	[Fact]
+	public void ABrokenGoldBoxGivesItsPowerUpUntilTheNextOneOrItsEnd()
+	{
+		PlayVeteran("wait 4");
+		NoSpawnDraws();
+		foreach (string command in new[] { "tap GoToWarButton", "wait 1", "tap GoToWarButton", "wait 1" })
+			Host.Run(command);
+		GameLoop loop = Object.FindObjectsOfType<GameLoop>()[0];
+		tk2dSlicedSprite meter = Object.FindObjectsOfType<PowerUpMeterBar>()[0].GetComponent<tk2dSlicedSprite>();
+
+		loop.ForceNextPowerUp(new QuicksilverBombsBox());
+		BreakGoldBox(loop);
+		Assert.InRange(meter.dimensions.y, 0f, 244.4f);
+		Assert.True(DroppedBomb().CurrentFallTime < 1.5f);
+
+		// A box broken while the power-up lasts replaces it with its own.
+		loop.ForceNextPowerUp(new ColossusAimBox());
+		BreakGoldBox(loop);
+		Bomb bomb = DroppedBomb();
+		Assert.Equal(1.5f, bomb.CurrentFallTime);
+		Assert.True(bomb.CurrentRadius > 1.5f);
+
+		Host.Run("wait " + new ColossusAimBox().Duration);
+		Assert.Equal(1.5f, DroppedBomb().CurrentRadius);
+	}
+
+	private static void BreakGoldBox(GameLoop loop)
+	{
+		Spawnable box = System.Linq.Enumerable.First(loop.ForceSpawn(typeof(GoldBox), 1));
+		for (int i = 0; i < 10 && box.gameObject.activeInHierarchy; i++)
+		{
+			Bomb(box);
+			Host.Run("wait 1.6");
+		}
+		Assert.False(box.gameObject.activeInHierarchy);
+	}
+
+	private static Bomb DroppedBomb()
+	{
+		Host.Run("wait 1.6");
+		Host.Run("touch 320 300");
+		return Object.FindObjectsOfType<Bomb>()[0];
+	}
 }
