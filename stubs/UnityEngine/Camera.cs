@@ -61,6 +61,13 @@ namespace UnityEngine
 			return transform.position + transform.rotation * local;
 		}
 
+		/// <summary>z is the distance in front of the camera.</summary>
+		public Vector3 ScreenToWorldPoint(Vector3 position)
+		{
+			return ViewportToWorldPoint(new Vector3((position.x - mRect.x * Screen.width) / PixelWidth,
+				(position.y - mRect.y * Screen.height) / PixelHeight, position.z));
+		}
+
 		/// <summary>Used by the host to touch an object where it shows.</summary>
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{

@@ -179,13 +179,14 @@ namespace UnityEngine
 			foreach (Component c in go.GetComponentsInChildren<Component>(true))
 				if (!(c is Transform))
 					DestroyComponent(c);
+			// Out of its parent's children while it is not yet destroyed: a destroyed object equals nothing, not even itself.
+			go.transform.SetParentRaw(null);
 			foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
 			{
 				t.mDestroyed = true;
 				t.gameObject.mDestroyed = true;
 				sObjects.Remove(t.gameObject);
 			}
-			go.transform.SetParentRaw(null);
 		}
 
 		private static void DestroyComponent(Component c)

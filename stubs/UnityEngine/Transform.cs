@@ -81,6 +81,15 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) { return mChildren[index]; }
 
+		/// <summary>True for the parent itself too, as in Unity.</summary>
+		public bool IsChildOf(Transform parent)
+		{
+			for (Transform t = this; t != null; t = t.mParent)
+				if (t == parent)
+					return true;
+			return false;
+		}
+
 		public IEnumerator GetEnumerator() { return new List<Transform>(mChildren).GetEnumerator(); }
 
 		public Vector3 TransformPoint(Vector3 point) { return position + rotation * Vector3.Scale(lossyScale, point); }
