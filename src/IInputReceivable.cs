@@ -131,6 +131,22 @@ public abstract class IInputReceivable : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The finger that went down on the touchable moved between these two screen points. On the
+	/// layer's scrolled list (a touchable in it, or the list itself) it drags the list; true then.
+	/// </summary>
+	internal bool HandleTouchMoved(ITouchable touchable, Vector3 from, Vector3 to)
+	{
+		ScrollingArea scrollingArea = GetComponentInChildren<ScrollingArea>();
+		if (scrollingArea == null || !touchable.transform.IsChildOf(scrollingArea.transform))
+		{
+			return false;
+		}
+
+		scrollingArea.Drag(from, to);
+		return true;
+	}
+
+	/// <summary>
 	/// released: the finger lifted over the touchable it went down on, so its action runs.
 	/// </summary>
 	internal void HandleTouchEnded(ITouchable touchable, bool released)

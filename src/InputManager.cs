@@ -5,8 +5,9 @@ using UnityEngine;
 /// <summary>
 /// Reads the touches (or else the mouse) and the escape key once a frame. A touch that goes down
 /// on a touchable of the layers taking the input goes to that layer, and so do that finger's later
-/// phases; every other touch goes out through UnhandledTouch, where the match's Bomber listens.
-/// Escape goes to the layers taking the input.
+/// phases: its moves drag the layer's scrolled list when it went down on it, and a finger that
+/// dragged runs no action when it lifts. Every other touch goes out through UnhandledTouch, where
+/// the match's Bomber listens. Escape goes to the layers taking the input.
 /// </summary>
 public class InputManager : MonoBehaviour
 {
@@ -52,9 +53,21 @@ public class InputManager : MonoBehaviour
 	public event Action<Vector3, TouchPhases, int> UnhandledTouch;
 
 	/// <summary>
-	/// The layer and touchable that each finger went down on, until it lifts.
+	/// A finger on a touchable: the layer and touchable it went down on, where it was last, and
+	/// whether it has dragged a scrolled list.
 	/// </summary>
-	private readonly Dictionary<int, KeyValuePair<IInputReceivable, ITouchable>> mPressedTouchables = new Dictionary<int, KeyValuePair<IInputReceivable, ITouchable>>();
+	private class PressedTouchable
+	{
+		public IInputReceivable Layer;
+		public ITouchable Touchable;
+		public Vector3 Position;
+		public bool Dragged;
+	}
+
+	/// <summary>
+	/// What each finger went down on, until it lifts.
+	/// </summary>
+	private readonly Dictionary<int, PressedTouchable> mPressedTouchables = new Dictionary<int, PressedTouchable>();
 
 	private Vector3 mLastMousePosition;
 
@@ -120,7 +133,7 @@ public class InputManager : MonoBehaviour
 			ITouchable touchable;
 			if (TryFindTouchable(position, out layer, out touchable))
 			{
-				mPressedTouchables[fingerId] = new KeyValuePair<IInputReceivable, ITouchable>(layer, touchable);
+				mPressedTouchables[fingerId] = new PressedTouchable { Layer = layer, Touchable = touchable, Position = position };
 				layer.HandleTouchBegan(touchable);
 				return;
 			}
@@ -128,19 +141,28 @@ public class InputManager : MonoBehaviour
 		}
 		else
 		{
-			KeyValuePair<IInputReceivable, ITouchable> pressed;
+			PressedTouchable pressed;
 			if (mPressedTouchables.TryGetValue(fingerId, out pressed))
 			{
-				if (phase == TouchPhases.Ended)
+				// The layer or the touchable may have gone since the finger went down.
+				bool present = pressed.Layer != null && pressed.Touchable != null;
+				if (phase == TouchPhases.Moved)
+				{
+					if (present && pressed.Layer.HandleTouchMoved(pressed.Touchable, pressed.Position, position))
+					{
+						pressed.Dragged = true;
+					}
+					pressed.Position = position;
+				}
+				else if (phase == TouchPhases.Ended)
 				{
 					mPressedTouchables.Remove(fingerId);
-					// The layer or the touchable may have gone since the finger went down.
-					if (pressed.Key != null && pressed.Value != null)
+					if (present)
 					{
 						IInputReceivable layer;
 						ITouchable touchable;
-						bool released = TryFindTouchable(position, out layer, out touchable) && touchable == pressed.Value;
-						pressed.Key.HandleTouchEnded(pressed.Value, released);
+						bool released = !pressed.Dragged && TryFindTouchable(position, out layer, out touchable) && touchable == pressed.Touchable;
+						pressed.Layer.HandleTouchEnded(pressed.Touchable, released);
 					}
 				}
 				return;
