@@ -1,6 +1,6 @@
 // The start: plays the Unity player's part for the game. It builds each scene from its root prefabs,
 // steps frames at a fixed length and reads input commands from standard input or a file:
-// wait SECONDS, touch X Y, tap NAME, back, show, quit.
+// wait SECONDS, touch X Y, drag X1 Y1 X2 Y2, tap NAME, back, show, quit.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,6 +11,9 @@ using UnityEngine;
 public static class Host
 {
 	public const string FIRST_SCENE = "PreLoading";
+
+	/// <summary>The frames a drag takes to move from its first point to its second.</summary>
+	private const int DRAG_FRAMES = 5;
 
 	/// <summary>The root prefabs each scene starts with, in order, from Resources/Scenes/SCENE/.</summary>
 	public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
@@ -61,15 +64,25 @@ public static class Host
 				PlayerLoop.Run(float.Parse(argument, CultureInfo.InvariantCulture));
 				break;
 			case "touch":
-				float[] xy = argument.Split(' ').Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+				float[] xy = Numbers(argument);
 				Touch(new Vector2(xy[0], xy[1]));
+				break;
+			case "drag":
+				float[] points = Numbers(argument);
+				Drag(new Vector2(points[0], points[1]), new Vector2(points[2], points[3]));
 				break;
 			case "tap":
 				GameObject target = GameObject.Find(argument);
 				if (target == null)
+				{
 					Console.WriteLine("no active object " + argument);
+					break;
+				}
+				Vector3 point = CameraOf(target.transform).WorldToScreenPoint(target.transform.position);
+				if (point.x < 0 || point.x > Screen.width || point.y < 0 || point.y > Screen.height)
+					Console.WriteLine(argument + " is off the screen, at " + point.x.ToString("0", CultureInfo.InvariantCulture) + " " + point.y.ToString("0", CultureInfo.InvariantCulture) + "; nothing touched");
 				else
-					Touch(CameraOf(target.transform).WorldToScreenPoint(target.transform.position));
+					Touch(point);
 				break;
 			case "back":
 				Input.FeedKeyDown(KeyCode.Escape);
@@ -96,12 +109,31 @@ public static class Host
 		return Camera.main;
 	}
 
+	private static float[] Numbers(string argument)
+	{
+		return argument.Split(' ').Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+	}
+
 	/// <summary>A finger down on the screen point for one frame, then up.</summary>
 	private static void Touch(Vector2 position)
 	{
 		Input.FeedTouch(position, TouchPhase.Began);
 		PlayerLoop.Step();
 		Input.FeedTouch(position, TouchPhase.Ended);
+		PlayerLoop.Step();
+	}
+
+	/// <summary>A finger down on the first point, moved to the second over DRAG_FRAMES frames, and up there.</summary>
+	private static void Drag(Vector2 from, Vector2 to)
+	{
+		Input.FeedTouch(from, TouchPhase.Began);
+		PlayerLoop.Step();
+		for (int i = 1; i <= DRAG_FRAMES; i++)
+		{
+			Input.FeedTouch(Vector2.Lerp(from, to, (float)i / DRAG_FRAMES), TouchPhase.Moved);
+			PlayerLoop.Step();
+		}
+		Input.FeedTouch(to, TouchPhase.Ended);
 		PlayerLoop.Step();
 	}
 

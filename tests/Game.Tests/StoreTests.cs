@@ -4,6 +4,7 @@ using Xunit;
 public class StoreTests : EngineFixture
 {
 	private const string BASE_WEAPON_LEVEL = "PassiveBomberModifications_ExtraBombs";
+	private const string SASQUATCH_LIFE_LEVEL = "PassiveBomberModifications_LifeMultiplier";
 
 	[Fact]
 	public void BuyingAnUpgradeWithCoinsRaisesItsLevelAndSpendsTheCoins()
@@ -24,6 +25,34 @@ public class StoreTests : EngineFixture
 		Play("wait 4", "tap ArmoryButton", "wait 1", "tap Button02-Upgrades", "wait 1", "tap BuyButton8", "wait 1");
 
 		Assert.True(LayerOpen<PopUp>());
+		Assert.Equal(0, PersistenceManager.Instance.GetInt(BASE_WEAPON_LEVEL));
+	}
+
+	[Fact]
+	public void DraggingTheUpgradesListBringsALowerRowIntoViewToBuy()
+	{
+		Play("wait 4");
+		PersistenceManager.Instance.SetInt("Currency", 1000);
+
+		// Sasquatch Life's buy button lies below the screen until the list is dragged up.
+		foreach (string command in new[] { "tap ArmoryButton", "wait 1", "tap Button02-Upgrades", "wait 1", "drag 320 300 320 700", "tap BuyButton12", "wait 1" })
+			Host.Run(command);
+
+		Assert.Equal(800, PersistenceManager.Instance.GetInt("Currency"));
+		Assert.Equal(1, PersistenceManager.Instance.GetInt(SASQUATCH_LIFE_LEVEL));
+	}
+
+	[Fact]
+	public void ADragThatBeginsOnABuyButtonBuysNothing()
+	{
+		Play("wait 4");
+		PersistenceManager.Instance.SetInt("Currency", 1000);
+
+		// The finger goes down on Base Weapon's buy button and carries it up with the list.
+		foreach (string command in new[] { "tap ArmoryButton", "wait 1", "tap Button02-Upgrades", "wait 1", "drag 522 688 522 850", "wait 1" })
+			Host.Run(command);
+
+		Assert.Equal(1000, PersistenceManager.Instance.GetInt("Currency"));
 		Assert.Equal(0, PersistenceManager.Instance.GetInt(BASE_WEAPON_LEVEL));
 	}
 
