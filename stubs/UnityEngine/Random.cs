@@ -3,8 +3,8 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		// One generator with a fixed default seed, so runs repeat.
-		private static System.Random mRandom = new System.Random(0);
+		// One generator, seeded from the clock at start as Unity does; a test that needs fixed numbers sets the seed.
+		private static System.Random mRandom = new System.Random(System.Environment.TickCount);
 
 		public static int seed
 		{
