@@ -62,6 +62,14 @@ public abstract class EngineFixture : IDisposable
 			Host.Run(command);
 	}
 
+	/// <summary>Draws the missions again, as a new run of the program does, until one of that kind is current; before
+	/// the Game scene, whose loop hears the missions.</summary>
+	protected static void DrawMissionsUntil<T>() where T : Missions.Mission
+	{
+		for (int i = 0; i < 100 && !MissionManager.Instance.GetCurrentMissions().Any(mission => mission is T); i++)
+			typeof(MissionManager).GetProperty("Instance").SetValue(null, new MissionManager());
+	}
+
 	/// <summary>Runs the program a second at a time until the condition holds, for at most that long.</summary>
 	protected static void WaitUntil(Func<bool> condition, int seconds)
 	{

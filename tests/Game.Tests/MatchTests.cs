@@ -151,6 +151,89 @@ public class MatchTests : EngineFixture
 		Assert.Equal(1.5f, DroppedBomb().CurrentRadius);
 	}
 
+	[Fact]
+	public void ADestroyedBossIsCountedAndItsWaveRewardPaid()
+	{
+		PlayVeteran("wait 4");
+		NoSpawnDraws();
+		GameLoop loop = StartMatch();
+		AbstractBoss boss = (AbstractBoss)System.Linq.Enumerable.First(loop.ForceSpawn(typeof(Thunderhawk), 1));
+		WaitUntil(() => OnScreen<Thunderhawk>() != null, 10);
+		for (int i = 0; i < 40 && boss.Life > 0; i++)
+		{
+			Bomb(boss);
+			Host.Run("wait 0.6");
+		}
+		// The reward is drawn at random, coins or diamonds; the banner shows how many.
+		int reward = int.Parse(Text("WaveClearedRoot/RewardValue"));
+
+		// Vehicles getting through end the match, which saves what it earned.
+		for (int i = 0; i < 20 && !LayerOpen<GameOver>(); i++)
+		{
+			loop.ForceSpawn(typeof(Tank), 6);
+			Host.Run("wait 2");
+		}
+		Host.Run("wait 1");
+
+		Assert.Equal(1, PersistenceManager.Instance.GetInt("KillCount_" + typeof(Thunderhawk)));
+		Assert.True(reward > 0);
+		Assert.Equal(boss.Currency + reward, PersistenceManager.Instance.GetInt("Currency") + PersistenceManager.Instance.GetInt("HardCurrency"));
+	}
+
+	[Fact]
+	public void ACompletedMissionPaysItsRewardIntoTheMatchCoins()
+	{
+		PlayVeteran();
+		// Missions are drawn at random: a run holding the combo mission, whose streak of 25 one kill completes here.
+		DrawMissionsUntil<Missions.Mission06_ReachedXCombo>();
+		Host.Run("wait 4");
+		NoSpawnDraws();
+		GameLoop loop = StartMatch();
+
+		EnemyVehicle car = KillOneShortOfOnFire(loop);
+
+		Missions.Mission combo = System.Linq.Enumerable.First(MissionManager.Instance.GetCurrentMissions(), mission => mission is Missions.Mission06_ReachedXCombo);
+		Assert.True(combo.Complete);
+		Assert.Equal(car.Currency + combo.GoldReward, int.Parse(Text("Currency")));
+	}
+
+	[Fact]
+	public void AStreakThatFillsTheComboBarSetsOnFireUntilItsDurationEnds()
+	{
+		PlayVeteran();
+		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_OnFireMode), 1);
+		Host.Run("wait 4");
+		NoSpawnDraws();
+		GameLoop loop = StartMatch();
+
+		KillOneShortOfOnFire(loop);
+		// The kill's energy reaches the bar; on-fire halves the bombs' fall.
+		Host.Run("wait 1");
+		Assert.Equal(0.75f, DroppedBomb().CurrentFallTime);
+
+		Host.Run("wait " + loop.OnFireConfigs.Duration);
+		Assert.Equal(1.5f, DroppedBomb().CurrentFallTime);
+		Assert.Equal(1, PersistenceManager.Instance.GetInt("LifetimeTriggeredOnFires"));
+	}
+
+	private static GameLoop StartMatch()
+	{
+		foreach (string command in new[] { "tap GoToWarButton", "wait 1", "tap GoToWarButton", "wait 1" })
+			Host.Run(command);
+		return Object.FindObjectsOfType<GameLoop>()[0];
+	}
+
+	/// <summary>Leaves the streak one kill short of on-fire, as the tutorial does, and bombs a car.</summary>
+	private static EnemyVehicle KillOneShortOfOnFire(GameLoop loop)
+	{
+		EnemyVehicle car = (EnemyVehicle)System.Linq.Enumerable.First(loop.ForceSpawn(typeof(Car), 1));
+		WaitUntil(() => OnScreen<Car>() != null, 10);
+		loop.AlmostFillOnFireBar(1);
+		Bomb(car);
+		Host.Run("wait 1.6");
+		return car;
+	}
+
 	private static void BreakGoldBox(GameLoop loop)
 	{
 		Spawnable box = System.Linq.Enumerable.First(loop.ForceSpawn(typeof(GoldBox), 1));
