@@ -130,6 +130,7 @@ public class GameLoop : MonoBehaviour
 		if (mMatchRunning)
 		{
 			UnwireMatch();
+			mLifeManager.OnGameReset();
 			ProjectilePool.Instance.OnGameReset();
 		}
 	}
