@@ -11,10 +11,16 @@ public abstract class EngineFixture : IDisposable
 {
 	protected EngineFixture()
 	{
+		// As in a new process, no layers or coroutines of the last test's program are left (both are made again on
+		// first use), and the tutorial's singletons hold no phases of its matches.
+		foreach (string kept in new[] { "LayerManager", "AsyncSurrogate" })
+			UnityEngine.Object.Destroy(GameObject.Find(kept));
 		PlayerLoop.Clear();
 		PlayerLoop.FrameLength = 1f / 30f;
 		PlayerLoop.SceneBuilder = null;
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", null);
+		typeof(TutorialManager).GetProperty("Instance").SetValue(null, new TutorialManager());
+		typeof(DialogCaller).GetProperty("Instance").SetValue(null, new DialogCaller());
 	}
 
 	/// <summary>A saved game of its own, with the defaults PersistenceManager writes on a first run.</summary>
