@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -52,11 +53,33 @@ public abstract class EngineFixture : IDisposable
 			Host.Run(command);
 	}
 
+	/// <summary>A level-3 player, who is offered a continue, with these diamonds, at the game over of a match left to the vehicles.</summary>
+	protected static void PlayVeteranToGameOver(int diamonds)
+	{
+		PlayVeteran();
+		PersistenceManager.Instance.SetInt("PlayerLevel", 2);
+		PersistenceManager.Instance.SetInt("HardCurrency", diamonds);
+		foreach (string command in new[] { "wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton" })
+			Host.Run(command);
+		WaitUntil(() => LayerOpen<GameOver>(), 200);
+	}
+
 	/// <summary>Runs the program a second at a time until the condition holds, for at most that long.</summary>
 	protected static void WaitUntil(Func<bool> condition, int seconds)
 	{
 		for (int i = 0; i < seconds && !condition(); i++)
 			Host.Run("wait 1");
+	}
+
+	/// <summary>A touch where the vehicle will be when the missile lands, 1.5 s on, as a player leads a target:
+	/// the camera flies on, so a missile's aim keeps its place on the screen while the vehicle comes down it.</summary>
+	protected static void TouchAhead(Component vehicle)
+	{
+		Vector3 from = Camera.main.WorldToScreenPoint(vehicle.transform.position);
+		Host.Run("wait 0.5");
+		Vector3 to = Camera.main.WorldToScreenPoint(vehicle.transform.position);
+		Vector3 aim = to + (to - from) * 3;
+		Host.Run(string.Format(CultureInfo.InvariantCulture, "touch {0} {1}", aim.x, aim.y));
 	}
 
 	/// <summary>The text of the active text mesh of that name, or of that name under a parent ("PopUp/Text").</summary>
