@@ -34,6 +34,16 @@ public class MenuTests : EngineFixture
 		Assert.True(LayerOpen<SettingsRoot>());
 	}
 
+	[Theory]
+	[InlineData("BtnAch")]
+	[InlineData("BtnRanking")]
+	public void GameCenterButtonSignedOutSaysTheLoginFailed(string button)
+	{
+		Play("wait 4", "tap SettingsButton", "wait 1", "tap " + button, "wait 1");
+
+		Assert.Equal(Strings.PopUpTexts.GAMECENTER_LOGIN_FAILED_TEXT, Text("PopUp/Text"));
+	}
+
 	[Fact]
 	public void EscapeOnTheMenuAsksToQuitAndNoKeepsTheGame()
 	{

@@ -47,4 +47,21 @@ public class StoreTests : EngineFixture
 		Assert.True(PersistenceManager.Instance.GetInt("Currency") > 0);
 		Assert.True(PersistenceManager.Instance.GetInt("HardCurrency") > 0);
 	}
+
+	[Theory]
+	[InlineData("MoreCoinsBtn", "BuyButton01")]
+	[InlineData("ArmoryButton", "Button03-WarFunding", "BuyButton24")]
+	public void VideoOfferWithNoVideoSaysSoAndGrantsNothing(params string[] taps)
+	{
+		Play("wait 4");
+		foreach (string button in taps)
+		{
+			Host.Run("tap " + button);
+			Host.Run("wait 1");
+		}
+
+		Assert.Equal(Strings.PopUpTexts.NO_VIDEOS_AVAILABLE_TITLE, Text("PopUp/Title"));
+		Assert.Equal(0, PersistenceManager.Instance.GetInt("Currency"));
+		Assert.Equal(0, PersistenceManager.Instance.GetInt("HardCurrency"));
+	}
 }
