@@ -141,6 +141,7 @@ public class GameLoop : MonoBehaviour
 		if (mMatchRunning)
 		{
 			UnwireMatch();
+			mLifeManager.OnGameReset();
 			ProjectilePool.Instance.OnGameReset();
 		}
 	}

@@ -70,6 +70,17 @@ public abstract class EngineFixture : IDisposable
 			typeof(MissionManager).GetProperty("Instance").SetValue(null, new MissionManager());
 	}
 
+	/// <summary>A level-3 player, who is offered a continue, with these diamonds, at the game over of a match left to the vehicles.</summary>
+	protected static void PlayVeteranToGameOver(int diamonds)
+	{
+		PlayVeteran();
+		PersistenceManager.Instance.SetInt("PlayerLevel", 2);
+		PersistenceManager.Instance.SetInt("HardCurrency", diamonds);
+		foreach (string command in new[] { "wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton" })
+			Host.Run(command);
+		WaitUntil(() => LayerOpen<GameOver>(), 200);
+	}
+
 	/// <summary>Runs the program a second at a time until the condition holds, for at most that long.</summary>
 	protected static void WaitUntil(Func<bool> condition, int seconds)
 	{
