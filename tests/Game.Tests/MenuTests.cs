@@ -1,3 +1,6 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +24,30 @@ public class MenuTests : EngineFixture
 		Assert.Equal(0, PersistenceManager.Instance.GetInt("MusicEnabled"));
 		Assert.False(MusicPlayer.Instance.Enabled);
 		Assert.Equal(Strings.OFF, GameObject.Find("01MusicBtn").GetComponentInChildren<tk2dTextMesh>().text);
+	}
+
+	[Fact]
+	public void OnAPortugueseDeviceTheSettingsShowPortugueseTexts()
+	{
+		string save = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + typeof(Host).Assembly.Location + "\"")
+		{
+			RedirectStandardInput = true,
+			RedirectStandardOutput = true,
+		};
+		start.Environment["LANG"] = start.Environment["LC_ALL"] = "pt_BR.UTF-8";
+		start.Environment["PLAYERPREFS_PATH"] = save;
+		string output;
+		using (Process host = Process.Start(start))
+		{
+			host.StandardInput.Write("wait 4\ntap SettingsButton\nwait 1\nshow\nquit\n");
+			host.StandardInput.Close();
+			output = host.StandardOutput.ReadToEnd();
+			host.WaitForExit();
+		}
+		File.Delete(save);
+
+		Assert.Contains("HUDCamera/Settings/01MusicBtn/Text: Ativado", output);
 	}
 
 	[Fact]
