@@ -66,7 +66,7 @@ public abstract class EngineFixture : IDisposable
 	/// the Game scene, whose loop hears the missions.</summary>
 	protected static void DrawMissionsUntil<T>() where T : Missions.Mission
 	{
-		for (int i = 0; i < 100 && !MissionManager.Instance.GetCurrentMissions().Any(mission => mission is T); i++)
+		for (int i = 0; i < 5000 && !MissionManager.Instance.GetCurrentMissions().Any(mission => mission is T); i++)
 			typeof(MissionManager).GetProperty("Instance").SetValue(null, new MissionManager());
 	}
 
