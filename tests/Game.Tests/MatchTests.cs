@@ -110,7 +110,10 @@ public class MatchTests : EngineFixture
 	[Fact]
 	public void DestroyingAnAllyCostsShield()
 	{
-		PlayVeteran("wait 4", "tap GoToWarButton", "wait 1", "tap GoToWarButton");
+		PlayVeteran("wait 4");
+		// Allies drawn far more often than the rest, so that one comes in the match's first seconds.
+		LevelDesign.Instance.GetVehiclesSpawnChances()[typeof(AlliedTruck)] = 1000;
+		StartMatch();
 		WaitUntil(() => OnScreen<AlliedVehicle>() != null, 60);
 		AlliedVehicle ally = OnScreen<AlliedVehicle>();
 		tk2dSlicedSprite shield = Object.FindObjectsOfType<ShieldBar>()[0].GetComponent<tk2dSlicedSprite>();
