@@ -107,6 +107,7 @@ public abstract class AbstractColorEffect : ITouchableEffects
 	        for (int i = 0; i < mTexts.Length; i++)
 	        {
 	            mTexts[i].color = mTouchDisablingTextRestoreColors[i];
+	            mTexts[i].Commit();
 	        }
 	        for (int i = 0; i < mSprites.Length; i++)
 	        {
@@ -120,6 +121,7 @@ public abstract class AbstractColorEffect : ITouchableEffects
 	        {
 	        	mTouchDisablingTextRestoreColors[i] = mTexts[i].color;
 	            mTexts[i].color = TOUCH_DISABLED_COLOR;
+	            mTexts[i].Commit();
 	        }
 	        // Store Restore colors
         	mTouchDisablingSpriteRestoreColors = new Color[mSprites.Length];
