@@ -69,45 +69,50 @@ public static class AsyncManager
         // Set the method/coroutine to executing.
         sExecuting[coroutine] = new Pair() { Running = true };
 
-        // Start the coroutine and enter the loop. 
-        while (coroutine.MoveNext()) 
+        try
         {
-            // Any other yielded value, including null, WaitForSeconds or a nested enumerator, is
-            // handed to Unity unchanged in the else branch.
-            IYieldInstruction instruction = coroutine.Current as IYieldInstruction;
-
-            // If a custom yield instruction has been returned, wait until it is finished.
-            if (instruction != null)
+            // Start the coroutine and enter the loop. 
+            while (coroutine.MoveNext()) 
             {
-                // Check once per frame, unless the routine has been stopped.
-                while (!instruction.IsFinished)
-                { 
-                    // Polling at end of frame means an instruction that finishes mid-frame resumes
-                    // the routine one frame later at most.
-                    yield return new WaitForEndOfFrame();
+                // Any other yielded value, including null, WaitForSeconds or a nested enumerator, is
+                // handed to Unity unchanged in the else branch.
+                IYieldInstruction instruction = coroutine.Current as IYieldInstruction;
 
-                    // Lets Stop() interrupt a long custom wait without waiting for IsFinished to
-                    // become true.
-                    if (!sExecuting[coroutine].Running)
-                        break;
+                // If a custom yield instruction has been returned, wait until it is finished.
+                if (instruction != null)
+                {
+                    // Check once per frame, unless the routine has been stopped.
+                    while (!instruction.IsFinished)
+                    { 
+                        // Polling at end of frame means an instruction that finishes mid-frame resumes
+                        // the routine one frame later at most.
+                        yield return new WaitForEndOfFrame();
+
+                        // Lets Stop() interrupt a long custom wait without waiting for IsFinished to
+                        // become true.
+                        if (!sExecuting[coroutine].Running)
+                            break;
+                    }
                 }
-            }
-            else {
-                // The value is yielded before the stop flag is checked, so a routine stopped
-                // during this wait still resumes once and then exits before its next step.
-                yield return coroutine.Current;
-            }
+                else {
+                    // The value is yielded before the stop flag is checked, so a routine stopped
+                    // during this wait still resumes once and then exits before its next step.
+                    yield return coroutine.Current;
+                }
             
-            // If the routine has been stopped, leave the loop.
-            if (!sExecuting[coroutine].Running)
-            {
-                break;
-            }
+                // If the routine has been stopped, leave the loop.
+                if (!sExecuting[coroutine].Running)
+                {
+                    break;
+                }
             
+            }
         }
-
-        // Remove the method from the executing dictionary.
-        sExecuting.Remove(coroutine);
+        finally
+        {
+            // Remove the method from the executing dictionary.
+            sExecuting.Remove(coroutine);
+        }
     }
 
     /// <summary>
@@ -173,8 +178,8 @@ public static class AsyncManager
     { 
         yield return new WaitForSeconds(delay);
 
-        // Runs once after the delay; an exception here ends the coroutine and skips the dictionary
-        // cleanup in Start().
+        // Runs once after the delay; an exception here ends the coroutine, and Start() still
+        // removes its dictionary entry.
         action();
     }
 
@@ -365,7 +370,7 @@ public static class AsyncManager
             // Matches on the Coroutine handle, not the enumerator, because callers only hold the
             // handle.
             var result = sExecuting.Where(
-                r => r.Value.Routine.Equals(routine));
+                r => routine.Equals(r.Value.Routine));
 
             // Stop the coroutine and remove it from the monitor.
             if (!result.IsEmpty())
@@ -397,7 +402,7 @@ public static class AsyncManager
         // True from start until Start() removes the entry, including the frames after Stop()
         // before the routine notices the flag.
         return sExecuting.Any(
-            r => r.Value.Routine.Equals(routine));
+            r => routine.Equals(r.Value.Routine));
     }
 
     /// <summary>
