@@ -170,14 +170,14 @@ public class Bomb : MonoBehaviour
 		// The sweep follows the capsule's flight line, from its start point toward the aim.
 		var direction = (NormalAim.transform.position - mInitialCapsulePos).normalized;
 		
-		// A hit spawnable without a Spawnable component, or one hit twice, would break the Add
-		// calls below.
+		// A hit spawnable without a Spawnable component would break the dictionary writes
+		// below; one hit twice keeps its last hit.
 		Physics.SphereCastAll(mInitialCapsulePos, CurrentRadius, direction, Mathf.Infinity, 1<<Constantes.SPAWNABLE_LAYER_NUMBER).ForEach(hitInfo => {
 			var spawnable = hitInfo.collider.gameObject.GetComponent<Spawnable>(true);
 			if(BattlefieldOccupation.GetTraficType(spawnable) == BattlefieldOccupation.eTraficType.Ground)
-				groundToHit.Add(spawnable, hitInfo);
+				groundToHit[spawnable] = hitInfo;
 			else
-				aerialToHit.Add(spawnable, hitInfo);
+				aerialToHit[spawnable] = hitInfo;
 		});
 				
 		// Aerial targets take priority: ground units are hit only when nothing airborne is in the
