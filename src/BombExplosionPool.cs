@@ -116,6 +116,8 @@ public class BombExplosionPool {
 		var temp = mPool_In[type][0];
 		
 		mPool_In[type].RemoveAt(0);
+		// Copying compacts the entries so the new object is enumerated last, keeping oldest first.
+		mPool_Out[type] = new Dictionary<GameObject, Coroutine>(mPool_Out[type]);
 		// The timed callback captures this object, so it is pushed back after BOMB_LIFETIME unless
 		// recycled first.
 		mPool_Out[type].Add(temp, AsyncManager.ExecuteAction(null,BOMB_LIFETIME, ()=> Push(type, temp)));
