@@ -323,12 +323,14 @@ public class Bomber
 
 	/// <summary>
 	/// A bomb is recycled in either of two cases: it is not its finger's on-fire bomb, or on-fire
-	/// is off, or the last touch phase was Ended. Otherwise an on-fire bomb is re-armed in place
-	/// while the finger is still down.
+	/// is off, or the last touch phase was Ended or its finger no longer holds its on-fire bomb.
+	/// Otherwise an on-fire bomb is re-armed in place while the finger is still down.
 	/// </summary>
 	private void BombPool_OnBombActionFinished(object sender, Bomb.OnBombActionFinishedEventArgs e)
 	{
-		if ((mOnFireManager.Active && e.Bomb != mOnFireBombs[e.FingerId]) || (!mOnFireManager.Active || (mOnFireManager.Active && mCurrentTouchPhase == InputManager.TouchPhases.Ended)))
+		bool fingerReleased = mCurrentTouchPhase == InputManager.TouchPhases.Ended || mCurrentlyGrabbedBombs[e.FingerId] != mOnFireBombs[e.FingerId];
+
+		if ((mOnFireManager.Active && e.Bomb != mOnFireBombs[e.FingerId]) || (!mOnFireManager.Active || (mOnFireManager.Active && fingerReleased)))
 		{
 			// The grab is cleared only if this finger still holds this same bomb. It may already
 			// hold a newer one.
@@ -350,7 +352,7 @@ public class Bomber
 
 			// The looping sound stops only when the loop really ends, not when a non-looping bomb
 			// detonates during on-fire.
-			if (!mOnFireManager.Active || (mOnFireManager.Active && mCurrentTouchPhase == InputManager.TouchPhases.Ended))
+			if (!mOnFireManager.Active || (mOnFireManager.Active && fingerReleased))
 			{
 				if (mOnFireBombs[e.FingerId] != null)
 				{
