@@ -79,6 +79,12 @@ public class CurveAnimator : MonoBehaviour
                 // Time scales with Time.deltaTime only; Speed is not applied here.
                 CurrentAnimation.Time += Time.deltaTime;
 
+                if (CurrentAnimation.Clip.WrapMode == WrapMode.Loop && CurrentAnimation.Clip.Length > 0 && CurrentAnimation.Time >= CurrentAnimation.Clip.Length)
+                {
+                    CurrentAnimation.Time %= CurrentAnimation.Clip.Length;
+                    CurrentAnimation._mNextUpdate = 0;
+                }
+
                 if (CurrentAnimation.Time >= CurrentAnimation._mNextUpdate)
                 {
                     Sample(CurrentAnimation, CurrentAnimation.Time);
@@ -89,7 +95,7 @@ public class CurveAnimator : MonoBehaviour
                 }
 
                 // Once-clips stop within EPSILON of Length, so a frame that lands just short of
-                // the end still finishes; Loop clips never stop here and Time keeps growing.
+                // the end still finishes; Loop clips never stop here and Time wraps by Length.
                 if (CurrentAnimation.Clip.WrapMode == WrapMode.Once && CurrentAnimation.Clip.Length - CurrentAnimation.Time < EPSILON)
                 {
                     Playing = false;
