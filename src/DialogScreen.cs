@@ -325,6 +325,7 @@ public class DialogScreen : IInputReceivable
 
             // Handle Tutorial Name
             mTutorialName.text = Strings.TUTORIAL_NAMES[mDialog.Speeches[mCurrentSpeechIndex].Image];
+            mTutorialName.Commit();
 
             // Handle Arrow Animation
             mArrowAnim.Play();
