@@ -706,6 +706,10 @@ public static class IEnumerableExtensions
     {
         // A count of zero or less yields nothing. Checking before the yield avoids reading an
         // extra element.
+        if (count <= 0)
+        {
+            yield break;
+        }
         foreach (TSource item in collection)
         {
             if (count > 0)
@@ -716,7 +720,10 @@ public static class IEnumerableExtensions
             {
                 break;
             }
-            count--;
+            if (--count <= 0)
+            {
+                break;
+            }
         }
     }
 
