@@ -41,6 +41,10 @@ public class InterstitialAdsMediator : MonoBehaviour
 	bool mCaching 					= true;
 	Coroutine mInterstitialTimeOutRoutine;
 	bool mWaitingChartboostReturn;
+	/// <summary>
+	/// Identifies the current provider attempt so late returns from earlier attempts are ignored
+	/// </summary>
+	int mAttemptId;
 	#endregion
 
 	static InterstitialAdsMediator()
@@ -135,13 +139,16 @@ public class InterstitialAdsMediator : MonoBehaviour
 			// Set before starting the timer and Show so a provider that calls back synchronously
 			// is still accepted.
 			mWaitingChartboostReturn = true;
+			int attempt = ++mAttemptId;
 			// If the provider hasn't answered within 3 seconds, treat it as a failure and try the
 			// next one.
 			mInterstitialTimeOutRoutine = AsyncManager.ExecuteAction(null, CHARTBOOST_TIMEOUT, delegate {
-				ChartboostReturn(index, callback, location, false);
+				if (attempt == mAttemptId)
+					ChartboostReturn(index, callback, location, false);
 			});
 			mAdsProviderArray[index].Show(delegate(bool result) {
-				ChartboostReturn(index, callback, location, result);
+				if (attempt == mAttemptId)
+					ChartboostReturn(index, callback, location, result);
 			}, location);
 		} else {
 			// Every provider failed or timed out; reopen caching and report failure.
