@@ -278,11 +278,11 @@ public class LevelUpAnimationManager : MonoBehaviour
 			case UpdateStates.State13_ViewingNewWeapon:
 				break;
 			case UpdateStates.State19_DisappearingBase:
-				// With a reward, only the reward block fades here and BaseObj is left as is.
+				// With a reward, the reward block fades here together with BaseObj.
 				// Without one, BaseObj itself fades.
 				if(mUnlockedReward != null)
 				{
-					Disappear(new GameObject[]{Obj_03_01, Obj_03_02, Obj_03_03});
+					Disappear(new GameObject[]{BaseObj, Obj_03_01, Obj_03_02, Obj_03_03});
 				}
 				else
 				{
