@@ -536,9 +536,9 @@ public class MiniBoss : AbstractBoss
         {
             bool hitResult = base.Hit(damage);
 
-            // Damage counts toward cancelling only while the cannon is still active; once
-            // cancelled, more hits do normal damage but add nothing.
-            if (IsCannonActive())
+            // Damage counts toward cancelling only while the shot is being prepared and the cannon
+            // is still active; otherwise, more hits do normal damage but add nothing.
+            if (mIsRunningShootTimer && IsCannonActive())
             {
                 accumulatedShootingStopDmg += damage;
 
