@@ -1108,5 +1108,21 @@ public static class IEnumerableExtensions
         // Returns -1 when there is no match. A null item throws before any match is found.
         return -1;
     }
+
+    /// <summary>
+    /// Shuffles the list in place, each order equally likely
+    /// </summary>
+    public static void Shuffle<TSource>(this IList<TSource> list)
+    {
+        // The int overload of Random.Range excludes its maximum, so each draw picks an index up to
+        // i at random.
+        for (int i = list.Count - 1; i > 0; i--)
+        {
+            int j = UnityEngine.Random.Range(0, i + 1);
+            TSource item = list[i];
+            list[i] = list[j];
+            list[j] = item;
+        }
+    }
 }
 #endregion Helpful Extensions of IEnumerable

@@ -47,9 +47,7 @@ public class MissionManager
         // Active missions are excluded so that no mission fills two slots; null slots are skipped
         // before the first refill.
         PossibleMissionsList.AddRange(CompleteMissionsList.Where(mission => mission.GetEligible()).Except(CurrentMissions.Where(mission => mission != null)));
-        // The int overload of Random.Range excludes its maximum, so each comparison yields -1, 0
-        // or 1 at random to shuffle the order.
-        PossibleMissionsList.Sort((mission1, mission2) => UnityEngine.Random.Range(-1, 2));
+        PossibleMissionsList.Shuffle();
     }
 
     private void RefillCompleteAndEmptyMissions()
@@ -81,7 +79,7 @@ public class MissionManager
         {
             if (mission.HandleMessage(message, value))
             {
-                MissionComplete.Invoke(this, new MissionCompleteEventArgs(mission));
+                if (MissionComplete != null) MissionComplete.Invoke(this, new MissionCompleteEventArgs(mission));
 
 				// A nested type name reads like Missions+MissionX, and stripping the prefix logs
 				// just X.
