@@ -152,15 +152,14 @@ public class MusicPlayer : MonoBehaviour
 
     private IEnumerator InternalFadeOutFadeIn(Songs newClip, bool loopNewClip, float outTimer, float inTimer)
     {
-        // Needs a song already playing; if nothing is set, currentlyPlayingClip is null and this
-        // throws.
-        float startVolume = currentlyPlayingClip.volume;
+        // With no song playing there is nothing to fade out, so only the fade-in runs.
+        float startVolume = currentlyPlayingClip != null ? currentlyPlayingClip.volume : 0;
         float endVolume = 0;
         float i = 0;
         // Rate in fraction per second; outTimer 2 gives 0.5, so about two seconds to silence.
         float step = 1f / outTimer;
 
-        while (i <= 1.0f)
+        while (currentlyPlayingClip != null && i <= 1.0f)
         {
             i += step * Time.deltaTime;
             currentlyPlayingClip.volume = Mathf.Lerp(startVolume, endVolume, i);
@@ -169,17 +168,20 @@ public class MusicPlayer : MonoBehaviour
             yield return new WaitForSeconds(step * Time.deltaTime);
         }
 
-        currentlyPlayingClip.Stop();
-        // The volume is restored after stopping, so the source is at full level next time it
-        // plays.
-        currentlyPlayingClip.volume = startVolume;
+        if (currentlyPlayingClip != null)
+        {
+            currentlyPlayingClip.Stop();
+            // The volume is restored after stopping, so the source is at full level next time it
+            // plays.
+            currentlyPlayingClip.volume = startVolume;
+        }
 
         SetNewMusic(newClip);
         currentlyPlayingClip.loop = loopNewClip;
 
         startVolume = 0;
-        // The new song's volume before it is muted, the level it fades up to.
-        endVolume = currentlyPlayingClip.volume;
+        // The new song's default volume, the level it fades up to.
+        endVolume = mDefaultVolumes[currentlyPlayingClip];
         i = 0;
         step = 1f / inTimer;
 
