@@ -79,6 +79,7 @@ public class NewCodeAnimationManager : MonoBehaviour
         if (!mActiveAnimationsList.Contains(anim))
         {
             anim.ActivateAnimation(objs, loop);
+            mPausedAnimationsList.Remove(anim);
             mActiveAnimationsList.Add(anim);
         }
     }
