@@ -33,6 +33,8 @@ public class NuclearBombExplosionPool
 	private GameObject mPoolObject;
 	private List<GameObject> mPool_In = new List<GameObject>();
 	private List<GameObject> mPool_Out = new List<GameObject>();
+	private Dictionary<GameObject, int> mPopIds = new Dictionary<GameObject, int>();
+	private int mPopCounter;
 	//------------------------------------------------------------------------
 	private Vector3 mPoolPosition = new Vector3(50f, 0, 0);
 	//------------------------------------------------------------------------
@@ -94,10 +96,16 @@ public class NuclearBombExplosionPool
 		
 		temp.SetActiveRecursively(true);
 		
-		// The timer fires even if the object was already recalled by a later Pop, so the same
-		// instance may be pushed twice.
+		int popId = ++mPopCounter;
+		mPopIds[temp] = popId;
+		
+		// The timer fires even if the object was already recalled by a later Pop, so it only
+		// pushes the instance when it is still out from this same Pop.
 		AsyncManager.ExecuteAction(null, DEFAULT_LIFETIME, () => {
-			this.HandleObjectFinishedAction(temp, System.EventArgs.Empty);
+			if(mPool_Out.Contains(temp) && mPopIds[temp] == popId)
+			{
+				this.HandleObjectFinishedAction(temp, System.EventArgs.Empty);
+			}
 		});
 		
 		return temp;
