@@ -60,6 +60,9 @@ public class PowerUpMeterBar : AbstractSlicedBar {
 			}
 			
 			elapsed += Time.deltaTime;
+			if (Util.Compare(elapsed, DURATION, 0.001f) > 0){
+				ChangeMeter(toValue / MAX_BAR_HEIGHT);
+			}
 			if (Util.Compare(elapsed, DURATION, 0.001f) > 0 && mMaxed){ 
 				//Also test above the [DURATION] barrier, since it can go untested in one frame if the machine is super fast. ;)
 				MaxMeterReached(this, EventArgs.Empty);
