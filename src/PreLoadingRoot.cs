@@ -9,6 +9,7 @@ public class PreLoadingRoot: IInputReceivable {
 	private const string GAME_SCENE_NAME = "Game";
 
 	private bool mAlreadyInitialized;
+	private bool mGameStartScheduled;
 	private bool _waitingAssetsLoading = true;
 	private bool mWaitingAssetsLoading{
 		get{ 
@@ -180,13 +181,14 @@ public class PreLoadingRoot: IInputReceivable {
 		mWaitingUnibillerLoading = false;
 	}
 	/// <summary>
-	/// Each flag that changes after the others are clear calls this again, so the level load can be
-	/// scheduled more than once.
+	/// Each flag that changes after the others are clear calls this again; the level load is
+	/// scheduled only once.
 	/// </summary>
 	private void CheckGameStart()
 	{
-		if(!mWaitingAssetsLoading && !mWaitingGamecenterLogin && !mWaitingAchievementsSync && !mWaitingUnibillerLoading && !mWaitingFBInit)
+		if(!mGameStartScheduled && !mWaitingAssetsLoading && !mWaitingGamecenterLogin && !mWaitingAchievementsSync && !mWaitingUnibillerLoading && !mWaitingFBInit)
 		{
+			mGameStartScheduled = true;
 			// The load of the Game scene waits one second after the last flag is cleared.
 			AsyncManager.ExecuteAction(null, 1f, () => {
 				Application.LoadLevel(GAME_SCENE_NAME);            
