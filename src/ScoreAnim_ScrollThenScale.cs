@@ -79,10 +79,10 @@ public class ScoreAnim_ScrollThenScale
 			if(mElapsed > UNITY_TIME)
 			{
 				mElapsed -= UNITY_TIME;
-				// The value is clamped to between 0 and the larger endpoint, so the last step
-				// cannot overshoot the final value when counting up. This relies on the final
+				// The value is clamped to between the two endpoints, so the last step
+				// cannot overshoot the final value in either direction. This relies on the final
 				// value being reachable within the clamp.
-				mCurrentValue = Mathf.Clamp(mCurrentValue + mSign*mUnity, 0, Mathf.Max(mFinalValue, mInitialValue));
+				mCurrentValue = Mathf.Clamp(mCurrentValue + mSign*mUnity, Mathf.Min(mFinalValue, mInitialValue), Mathf.Max(mFinalValue, mInitialValue));
 				mText.text = mCurrentValue.ToString(); 
 				mText.Commit();
 				// When the initial and final values are equal, this first tick ends the run.
