@@ -80,12 +80,12 @@ public static class Tuples {
 		public override int GetHashCode() {
 			// Swapped items hash alike: for ints (1, 2) and (2, 1) both give 1 ^ 2 = 3, and two
 			// equal items give 0. Equality still tells them apart.
-			return (this.Item1.GetHashCode() ^ this.Item2.GetHashCode());
+			return ((this.Item1 == null ? 0 : this.Item1.GetHashCode()) ^ (this.Item2 == null ? 0 : this.Item2.GetHashCode()));
 		}
 
 		public static bool operator ==(Tuple<T1, T2> t1, Tuple<T1, T2> t2) {
-			// Equals is called on t1's items, so for reference types those items must not be null.
-			return ((t1.Item1.Equals(t2.Item1)) && (t1.Item2.Equals(t2.Item2)));
+			// Items are compared with object.Equals, so null items compare without throwing.
+			return ((object.Equals(t1.Item1, t2.Item1)) && (object.Equals(t1.Item2, t2.Item2)));
 		}
 
 		public static bool operator !=(Tuple<T1, T2> t1, Tuple<T1, T2> t2) {
@@ -130,11 +130,11 @@ public static class Tuples {
 		public override int GetHashCode() {
 			// Same XOR hash and null rule as the pair, so any reordering of the items hashes
 			// alike.
-			return (this.Item1.GetHashCode() ^ this.Item2.GetHashCode() ^ this.Item3.GetHashCode());
+			return ((this.Item1 == null ? 0 : this.Item1.GetHashCode()) ^ (this.Item2 == null ? 0 : this.Item2.GetHashCode()) ^ (this.Item3 == null ? 0 : this.Item3.GetHashCode()));
 		}
 
 		public static bool operator ==(Tuple<T1, T2, T3> t1, Tuple<T1, T2, T3> t2) {
-			return ((t1.Item1.Equals(t2.Item1)) && (t1.Item2.Equals(t2.Item2)) && (t1.Item3.Equals(t2.Item3)));
+			return ((object.Equals(t1.Item1, t2.Item1)) && (object.Equals(t1.Item2, t2.Item2)) && (object.Equals(t1.Item3, t2.Item3)));
 		}
 
 		public static bool operator !=(Tuple<T1, T2, T3> t1, Tuple<T1, T2, T3> t2) {
@@ -179,11 +179,11 @@ public static class Tuples {
 		}
 
 		public override int GetHashCode() {
-			return (this.Item1.GetHashCode() ^ this.Item2.GetHashCode() ^ this.Item3.GetHashCode() ^ this.Item4.GetHashCode());
+			return ((this.Item1 == null ? 0 : this.Item1.GetHashCode()) ^ (this.Item2 == null ? 0 : this.Item2.GetHashCode()) ^ (this.Item3 == null ? 0 : this.Item3.GetHashCode()) ^ (this.Item4 == null ? 0 : this.Item4.GetHashCode()));
 		}
 
 		public static bool operator ==(Tuple<T1, T2, T3, T4> t1, Tuple<T1, T2, T3, T4> t2) {
-			return ((t1.Item1.Equals(t2.Item1)) && (t1.Item2.Equals(t2.Item2)) && (t1.Item3.Equals(t2.Item3)) && (t1.Item4.Equals(t2.Item4)));
+			return ((object.Equals(t1.Item1, t2.Item1)) && (object.Equals(t1.Item2, t2.Item2)) && (object.Equals(t1.Item3, t2.Item3)) && (object.Equals(t1.Item4, t2.Item4)));
 		}
 
 		public static bool operator !=(Tuple<T1, T2, T3, T4> t1, Tuple<T1, T2, T3, T4> t2) {
