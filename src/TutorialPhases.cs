@@ -1377,7 +1377,7 @@ public class TutorialPhases
                 mActivatedOnFire = true;
             }
 
-            else if (e is ScoreManager.StreakResetEventArgs)
+            else if (e is ScoreManager.StreakResetEventArgs && Triggered)
             {
 
                 OnError();
