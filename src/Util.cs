@@ -104,12 +104,14 @@ public static class Util {
 		// int.MaxValue forces a first pass, which runs at the unchanged scale.
 		int lines = int.MaxValue;
 		int blank = -1;
+		// Explicit line breaks cannot be removed by scaling, so they set a floor for the line count.
+		int explicitLines = text.Split(NEWLINE).Length;
 
 		// Create the widths dictionary.
 		Dictionary<char, float> charactersLength = CreateCharactersLengthDictionary(textMesh);
 
 		// If we reached the count of max lines, we need to reset all manipulations and start again with new sizes
-		while ((lines > maxLines) || (lineLength > maxLineLength)) {
+		while ((lines > Math.Max(maxLines, explicitLines)) || (lineLength > maxLineLength)) {
 			// Retries start again from the mesh's unchanged text, since only the local copy was
 			// wrapped.
 			if (testings > 0) {
