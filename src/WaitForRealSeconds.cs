@@ -9,7 +9,7 @@ public class WaitForRealSeconds : IYieldInstruction
         mTimer = new System.Threading.Timer((state) =>
         {
             this.IsFinished = true;
-            this.mTimer.Dispose();
+            if (this.mTimer != null) this.mTimer.Dispose();
         }, null, (int)(seconds * 1000), System.Threading.Timeout.Infinite);
     }
 
