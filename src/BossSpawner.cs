@@ -84,12 +84,7 @@ public class BossSpawner : AbstractSpawner
                 filteredBosserList.Add(typeof(Warhead));
             }
             mSpawnList.AddRange(Constantes.CompleteLists.BOSSES.Except(filteredBosserList));
-            // This random comparer is inconsistent, so the resulting order is only loosely
-            // shuffled.
-            mSpawnList.Sort((bossType1, bossType2) =>
-            {
-                return UnityEngine.Random.Range(-1, 2);
-            });
+            mSpawnList.Shuffle();
         }
     }
 

@@ -95,11 +95,7 @@ public class InterstitialAdsMediator : MonoBehaviour
 	{
 		mAdsProviderArray = initializedAdsProviderArray;
 		// Shuffle
-		mAdsProviderArray.Sort(delegate(IInterstitialAdsProvider a, IInterstitialAdsProvider b) {
-			// Random comparer gives a rough shuffle; List.Sort may throw if the comparer is
-			// inconsistent, so this relies on Sort tolerating it.
-			return UnityEngine.Random.Range(-1, 2);
-		});
+		mAdsProviderArray.Shuffle();
 		mAdsProviderArray.ForEach(delegate(IInterstitialAdsProvider provider) {
 			provider.InterstitialInteracted += HandleInterstitialInteracted;
 		});

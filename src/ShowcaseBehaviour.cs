@@ -90,12 +90,8 @@ public class ShowcaseBehaviour : MonoBehaviour
             }
         });
 
-        // The comparer returns -1, 0 or 1 at random to shuffle the list before trimming, so which
-        // entries survive varies per load.
-        this.mShowcaseList.Sort((a, b) =>
-        {
-            return UnityEngine.Random.Range(-1, 2);
-        });
+        // The list is shuffled before trimming, so which entries survive varies per load.
+        this.mShowcaseList.Shuffle();
 
         // Keep at most three entries, dropping the extras from the end of the shuffled list.
         while(this.mShowcaseList.Count > 3)
