@@ -16,6 +16,8 @@ public class MagneticBombExplosionPool
 	private GameObject mPoolObject;
 	private List<GameObject> mPool_In = new List<GameObject>();
 	private List<GameObject> mPool_Out = new List<GameObject>();
+	private Dictionary<GameObject, int> mPopIds = new Dictionary<GameObject, int>();
+	private int mPopCounter;
 	private Vector3 mPoolPosition = new Vector3(50f, 0f, 0f);
 	
 	public MagneticBombExplosionPool()
@@ -83,8 +85,17 @@ public class MagneticBombExplosionPool
 		
 		temp.SetActiveRecursively(true);
 		
-		// The timer pushes the object back even if an earlier Pop has already reclaimed it.
-		AsyncManager.ExecuteAction(null, DEFAULT_LIFETIME, () => HandleObjectFinishedAction(temp, EventArgs.Empty));
+		int popId = ++mPopCounter;
+		mPopIds[temp] = popId;
+		
+		// The timer pushes the object back only when it is still out from this same Pop, not
+		// when a later Pop has reclaimed it.
+		AsyncManager.ExecuteAction(null, DEFAULT_LIFETIME, () => {
+			if(mPool_Out.Contains(temp) && mPopIds[temp] == popId)
+			{
+				HandleObjectFinishedAction(temp, EventArgs.Empty);
+			}
+		});
 		
 		return temp;
 	}
