@@ -81,6 +81,10 @@ public class ComboKillCountBar : AbstractSlicedBar
             ChangeMeter(lScale);
 
             mElapsed += Time.deltaTime;   
+            if (Util.Compare(mElapsed, DURATION, 0.001f) > 0)
+            {
+                ChangeMeter(mTargetYScale);
+            }
             // Raised once per tween, on the frame the elapsed time passes DURATION, including
             // tweens that empty the bar.
             if (Util.Compare(mElapsed, DURATION, 0.001f) > 0 && EnergyFilledBar != null)
