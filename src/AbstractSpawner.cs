@@ -117,7 +117,7 @@ public abstract class AbstractSpawner
         int requiredColumns = mBattlefieldOverseer.GetSpawnableRequiredColumnQuantity(spawnableType);
         // With no first column given, the group is centred in six columns; for example two
         // vehicles of two columns start at (6 - 4) / 2 = 1 and take columns 1 to 4.
-        int howManyColumnsItTakes = firstColumn < 0 ? (6 - (requiredColumns * quantity)) / 2 : firstColumn;
+        int howManyColumnsItTakes = firstColumn < 0 ? (Constantes.BATTLEFIELD_COLLUMN_AMMOUNT - (requiredColumns * quantity)) / 2 : firstColumn;
         
         List<List<int>> columnCombination = new List<List<int>>();
         for (int j = 0; j < quantity; j++)

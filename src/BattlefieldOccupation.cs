@@ -13,7 +13,7 @@ public class BattlefieldOccupation
 		Aerial
 	}
 
-	private const int COLUMN_QUANTITY = 6;
+	private const int COLUMN_QUANTITY = Constantes.BATTLEFIELD_COLLUMN_AMMOUNT;
 
 	private Dictionary<eTraficType, List<List<Spawnable>>> mOccupation;
 

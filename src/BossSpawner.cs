@@ -92,7 +92,7 @@ public class BossSpawner : AbstractSpawner
     {
         // Boss rush and immortal modes use a fixed five second timer instead of the level design
         // value.
-        return (BossRushMode || ImmortalDestroyerMode || ImmortalThunderhawkMode) ? 5 : LevelDesign.Instance.GetFixedSpawnTimers()[typeof(AbstractBoss)];
+        return (BossRushMode || ImmortalDestroyerMode || ImmortalThunderhawkMode) ? Constantes.BOSS_RUSH_TIMER : LevelDesign.Instance.GetFixedSpawnTimers()[typeof(AbstractBoss)];
     }
 
     public override bool CanSpawn(Type tipoSpawnable)

@@ -28,7 +28,7 @@ public static class Constantes
 	/// Const fields are compile-time values, so referencing constants declared further down is safe
 	/// here.
 	/// </summary>
-	public static int[] REVIEW_NOTIFICATION_LEVELS = { 3, 6, CONSUMABLES_MATCH_MAX_QTT, 17, MAX_LEVEL};
+	public static int[] REVIEW_NOTIFICATION_LEVELS = { 3, 6, 10, 17, MAX_LEVEL};
 	public static int[] REVIEW_POPUP_LEVELS = { 4, 8, 13, MAX_LEVEL };
 	public static int[] VIDEO_POPUP_LEVELS = { 3, 6, 9, 11, 14, 17, MAX_LEVEL };
 	/// <summary>

@@ -5,7 +5,7 @@ public static class CurrencyController
 		// When doubling is on, any amount is doubled, e.g. 40 becomes 80.
 		if (PersistenceManager.Instance.GetInt("DoubleCurrency") == (int)ePowerUpOptions.On)
 		{
-			return value * 2;
+			return value * Constantes.DOUBLE_CURRENCY_MULTIPLIER;
 		}
 		return value;
 	}

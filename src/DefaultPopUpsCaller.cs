@@ -175,7 +175,7 @@ public static class DefaultPopUpsCaller
 																	// Counts refusals in a row, e.g. refuse, refuse
 																	// disables it for good; refuse, accept, refuse does
 																	// not.
-																	if(PersistenceManager.Instance.GetInt("RefusedVideoCount") >= 2)
+																	if(PersistenceManager.Instance.GetInt("RefusedVideoCount") >= Constantes.REFUSE_VIDEO_DISABLE_COUNT)
 																	{
 																		PersistenceManager.Instance.SetInt("VideoPopupDisabledForever", 1);
 																		

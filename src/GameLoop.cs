@@ -665,7 +665,7 @@ public class GameLoop : MonoBehaviour
 						   LevelDesign.Instance.CurrentPhase, PlayerLevelConfigs, mContinuedCount);
 
 		// Without a continue the match ends on the next frame, outside the damage that caused it.
-		mEndMatchPending = mContinuedCount >= 2 || PersistenceManager.Instance.GetInt("PlayerLevel") + 1 < 3;
+		mEndMatchPending = mContinuedCount >= 2 || PersistenceManager.Instance.GetInt("PlayerLevel") + 1 < Constantes.MINIMUM_LEVEL_TO_SHOW_CONTINUE;
 	}
 
 	/// <summary>

@@ -206,7 +206,7 @@ public class GameOver : IInputReceivable
         mPlayerLevelConfigs = playerlevelConfigs;
 
         int level = PersistenceManager.Instance.GetInt("PlayerLevel") + 1;
-        if (alreadyContinuedCount == 0 && level >= 3)
+        if (alreadyContinuedCount == 0 && level >= Constantes.MINIMUM_LEVEL_TO_SHOW_CONTINUE)
         {
             ContinuePriceObj.GetComponent<tk2dTextMesh>().text = Constantes.Prices.HardCurrency.SECOND_CHANCE.ToString();
             mCurrentContinuePrice = Constantes.Prices.HardCurrency.SECOND_CHANCE;
@@ -214,7 +214,7 @@ public class GameOver : IInputReceivable
             GameOverSpriteObj.SetActive(false);
             SwitchState(GameOver.eStates.WaitingContinueTimer);
         }
-        else if (alreadyContinuedCount == 1 && level >= 3)
+        else if (alreadyContinuedCount == 1 && level >= Constantes.MINIMUM_LEVEL_TO_SHOW_CONTINUE)
         {
             ContinuePriceObj.GetComponent<tk2dTextMesh>().text = Constantes.Prices.HardCurrency.THIRD_CHANCE.ToString();
             mCurrentContinuePrice = Constantes.Prices.HardCurrency.THIRD_CHANCE;

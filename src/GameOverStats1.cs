@@ -367,7 +367,7 @@ public class GameOverStats1 : IInputReceivable
 
         // First-level players who earned at least 20 XP get at least enough to reach level 2, so
         // the first match always levels up.
-        if (PersistenceManager.Instance.GetInt("PlayerLevel") == 0 && mMatchXP >= 20)
+        if (PersistenceManager.Instance.GetInt("PlayerLevel") == 0 && mMatchXP >= Constantes.MIN_XP_FORCE_LEVEL_UP_TO_LEVEL_02)
         {
             // Runs after RecalculateNextLevelXP, because it needs mNextLevelXP for the current
             // level.
@@ -547,7 +547,7 @@ public class GameOverStats1 : IInputReceivable
                                 // The paid level-up offer shows only when the bar is at least half
                                 // full (0.001 tolerance), the player is below max level, and no
                                 // level-up happened this screen.
-                                if ((mPlayerXP / mNextLevelXP).Compare(0.5f, 0.001f) >= 0 && mNextLevelXP != -1 && !mAlreadyLeveledUp)
+                                if ((mPlayerXP / mNextLevelXP).Compare(Constantes.MINIMUM_PERCENT_TO_ACTIVATE_LEVEL_PURCHASE, 0.001f) >= 0 && mNextLevelXP != -1 && !mAlreadyLeveledUp)
                                 {
                                     LevelUpNowBtnRoot.SetActive(true);
                                     LevelUpNowPriceObj.GetComponent<tk2dTextMesh>().text = GetLevelUpNowPrice().ToString();

@@ -384,7 +384,7 @@ public class HUD : IInputReceivable {
 		if (e.Active) {
 			// The drag hint is shown only during the first three lifetime On Fire activations
 			// (counts 0, 1 and 2). The flag makes sure only a hint this handler showed is hidden.
-			if (PersistenceManager.Instance.GetInt("LifetimeTriggeredOnFires") < 3) {
+			if (PersistenceManager.Instance.GetInt("LifetimeTriggeredOnFires") < Constantes.MINIMUM_ONFIRES_TRIGGERED_TO_AVOID_TUTORIAL) {
 				mIsOnFireTutorialActive = true;
 				TutText_06b_DragFinger.GetComponent<GlowingTexts>().SetaAtivacao(true);
 			}
@@ -411,7 +411,7 @@ public class HUD : IInputReceivable {
 	
 	private void HandleStreakReset(object sender, ScoreManager.StreakResetEventArgs e) {
 		// Tutorial Mistake On Fire step 01
-		if (PersistenceManager.Instance.GetInt("LifetimeTriggeredOnFires") < 3) {
+		if (PersistenceManager.Instance.GetInt("LifetimeTriggeredOnFires") < Constantes.MINIMUM_ONFIRES_TRIGGERED_TO_AVOID_TUTORIAL) {
 			if (!mAlreadyShowedOnFireMistakeMessage) {
 				mAlreadyShowedOnFireMistakeMessage = true;
 				
@@ -442,7 +442,7 @@ public class HUD : IInputReceivable {
 		// five times in total. It shows at most once for each HUD instance and hides after 4
 		// seconds.
 		if (mNuclearUnlocked) {
-			if (PersistenceManager.Instance.GetInt("LifetimeUsedNuclearBombs") < 5) {
+			if (PersistenceManager.Instance.GetInt("LifetimeUsedNuclearBombs") < Constantes.MINIMUM_NUKES_USED_TO_AVOID_TUTORIAL) {
 				if (!mAlreadyShowedUseNuclearArrow) {
 					mAlreadyShowedUseNuclearArrow = true;
 					

@@ -37,12 +37,12 @@ public class MissionTimerBehaviour : MonoBehaviour {
 		long secondsPassedSinceLastMissionGeneration = nowInSeconds - timestampInSecondsWhenMissionTimerStarted;
 		
 		//if the timer is still running
-		if(secondsPassedSinceLastMissionGeneration <= 900)
+		if(secondsPassedSinceLastMissionGeneration <= Constantes.MISSION_TIMER)
 		{
 			//Start mission timer
 			ActivateTimer();
 			//Remove passed seconds
-			mTimeLeft = 900 - secondsPassedSinceLastMissionGeneration;
+			mTimeLeft = Constantes.MISSION_TIMER - secondsPassedSinceLastMissionGeneration;
 			//Refresh timer text
 			RefreshTimerText();
 		}

@@ -578,7 +578,7 @@ public class ScoreManager
         {
             mMissToleranceElapsed += deltaTime;
             // The tolerance window lasts 1.5 seconds of accumulated deltaTime.
-            if (mMissToleranceElapsed > 1.5f)
+            if (mMissToleranceElapsed > Constantes.MISS_TOLERANCE_AFTER_BOSS_KILL)
             {
                 mMissToleranceActive = false;
             }
