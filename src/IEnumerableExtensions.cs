@@ -906,11 +906,11 @@ public static class IEnumerableExtensions
         {
             using (IEnumerator<TSource> enumerator2 = second.GetEnumerator())
             {
-                bool flag1 = false;
-                bool flag2 = false;
+                bool hasFirst = false;
+                bool hasSecond = false;
                 // A single & makes both enumerators advance, so lengths can be compared. With &&,
-                // a shorter first sequence would leave flag2 stale.
-                while ((flag1 = enumerator1.MoveNext()) & (flag2 = enumerator2.MoveNext()))
+                // a shorter first sequence would leave hasSecond stale.
+                while ((hasFirst = enumerator1.MoveNext()) & (hasSecond = enumerator2.MoveNext()))
                 {
                     TSource element1 = enumerator1.Current;
                     // A null element in the first sequence throws.
@@ -920,7 +920,7 @@ public static class IEnumerableExtensions
                     }
                 }
 
-                return (flag1 == flag2);
+                return (hasFirst == hasSecond);
             }
         }
     }
