@@ -105,8 +105,7 @@ public static class Constantes
     private static int GetLayerNumber(string layerName)
     {
         // Returns -1 when no layer has this name.
-        int layerNumber = LayerMask.NameToLayer(layerName);
-        return layerNumber;
+        return LayerMask.NameToLayer(layerName);
     }
 
     public static int[] DEFAULT_UPGRADABLE_PURCHASE_PRICES = {200,500,2000,5000,9000};

@@ -61,8 +61,7 @@ public class CurveAnimator : MonoBehaviour
     {
         float ratio = value / quantum;
         float rounded = quantum * (int)ratio;
-        float ceiling = rounded + quantum;
-        return ceiling;
+        return rounded + quantum;
     }
 
     private void Update()

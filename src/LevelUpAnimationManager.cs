@@ -108,16 +108,16 @@ public class LevelUpAnimationManager : MonoBehaviour
         
 		// Each animation instance is shared and reused by every Appear or Disappear call, so
 		// overlapping calls reuse the same instance.
-		mFadeInSpriteAnim	  	 = new NewCodeAnimationManager.NewTk2dSpriteAlphaAnimation(new float[]{0.0f, 0.1f}, new ValueType[]{(float)0.0f,(float)1.0f}, (float)0.0f);
-    	mFadeOutSpriteAnim 		 = new NewCodeAnimationManager.NewTk2dSpriteAlphaAnimation(new float[]{0.0f, 0.15f}, new ValueType[]{(float)1.0f,(float)0.0f}, (float)1.0f);
+		mFadeInSpriteAnim	  	 = new NewCodeAnimationManager.NewTk2dSpriteAlphaAnimation(new float[]{0.0f, 0.1f}, new ValueType[]{0.0f,1.0f}, 0.0f);
+    	mFadeOutSpriteAnim 		 = new NewCodeAnimationManager.NewTk2dSpriteAlphaAnimation(new float[]{0.0f, 0.15f}, new ValueType[]{1.0f,0.0f}, 1.0f);
     	// Scales from 1.2 down to 1 between 0.2s and 0.4s. Its end is the step that drives the
     	// state machine forward.
-    	mScaleUpGameobjectAnim	 = new NewCodeAnimationManager.NewGameobjectRelativeScaleAnimation(new float[]{0.2f, 0.4f}, new ValueType[]{(Vector3)new Vector3(1.2f,1.2f,1.0f), (Vector3)Vector3.one}, Vector3.zero);
-    	mFadeInTextAnim 	 	 = new NewCodeAnimationManager.NewTk2dTextAlphaAnimation(new float[]{0.0f, 0.1f}, new ValueType[]{(float)0.0f,(float)1.0f}, (float)0.0f);    	
-    	mFadeOutTextAnim 		 = new NewCodeAnimationManager.NewTk2dTextAlphaAnimation(new float[]{0.0f, 0.15f}, new ValueType[]{(float)1.0f,(float)0.0f}, (float)1.0f);
+    	mScaleUpGameobjectAnim	 = new NewCodeAnimationManager.NewGameobjectRelativeScaleAnimation(new float[]{0.2f, 0.4f}, new ValueType[]{new Vector3(1.2f,1.2f,1.0f), Vector3.one}, Vector3.zero);
+    	mFadeInTextAnim 	 	 = new NewCodeAnimationManager.NewTk2dTextAlphaAnimation(new float[]{0.0f, 0.1f}, new ValueType[]{0.0f,1.0f}, 0.0f);    	
+    	mFadeOutTextAnim 		 = new NewCodeAnimationManager.NewTk2dTextAlphaAnimation(new float[]{0.0f, 0.15f}, new ValueType[]{1.0f,0.0f}, 1.0f);
     	// The background fades only to 0.75 alpha, so the scene behind it stays faintly visible.
-    	mOpaqueBgFadeInAnim 	 = new NewCodeAnimationManager.NewGameobjectAlphaAnimation(new float[]{0.0f, 0.2f}, new ValueType[]{(float)0.0f,(float)0.75f}, (float)0.0f);
-    	mOpaqueBgFadeOutAnim 	 = new NewCodeAnimationManager.NewGameobjectAlphaAnimation(new float[]{0.0f, 0.2f}, new ValueType[]{(float)0.75f,(float)0.0f}, (float)0.75f);    	
+    	mOpaqueBgFadeInAnim 	 = new NewCodeAnimationManager.NewGameobjectAlphaAnimation(new float[]{0.0f, 0.2f}, new ValueType[]{0.0f,0.75f}, 0.0f);
+    	mOpaqueBgFadeOutAnim 	 = new NewCodeAnimationManager.NewGameobjectAlphaAnimation(new float[]{0.0f, 0.2f}, new ValueType[]{0.75f,0.0f}, 0.75f);    	
    		mScaleUpGameobjectAnim.AnimationEnded += HandleAnimationEnded;
    		// The end of the background fade-out marks the end of the whole sequence and raises
    		// LevelUpAnimationEnded.

@@ -99,8 +99,7 @@ public class Thunderhawk : AbstractBoss, FlyingEnemy
 
     public override bool Hit(float damage)
     {
-        bool hitResult = base.Hit(damage);
-        return hitResult;
+        return base.Hit(damage);
     }
 
     public override void OnActivate()

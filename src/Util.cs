@@ -555,9 +555,7 @@ public static class Util {
 		// The viewport z from fromCamera is used in the conversion and then replaced. The result
 		// sits cameraDistance world units past toCamera along world z, 15 by default.
 		Vector3 convertedText = toCamera.ViewportToWorldPoint(viewportPoint);
-		Vector3 transportedPos = new Vector3(convertedText.x, convertedText.y, toCamera.gameObject.transform.position.z + cameraDistance);
-
-		return transportedPos;
+		return new Vector3(convertedText.x, convertedText.y, toCamera.gameObject.transform.position.z + cameraDistance);
 	}
 
 	/// <summary>

@@ -88,8 +88,7 @@ public class Warhead : AbstractBoss
 
     public override bool Hit(float damage)
     {
-        bool hit = base.Hit(damage);
-        return hit;
+        return base.Hit(damage);
     }
 
     public override void OnActivate()
