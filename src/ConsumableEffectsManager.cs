@@ -122,8 +122,8 @@ public class ConsumableEffectsManager : MonoBehaviour
         {
 			if (Active)
 			{
-				// For any non-zero value this yields zero, e.g. 3 + (3 * -1 * 1) = 0 and -2 + (-2
-				// * -1 * -1) = 0.
+				// A positive speed becomes zero and a negative one doubles, e.g. 3 + (3 * -1 * 1) = 0
+				// and -2 + (-2 * -1 * -1) = -4.
 				return value + (value * -1f * Mathf.Sign(value));
 			}
             return value;

@@ -477,8 +477,8 @@ public class LevelDesign : MonoBehaviour
 			// Speed moves from the initial to the final config as difficulty goes from 0 to
 			// DifficultyQuantity - 1.
 			result = Mathf.Lerp(variableSpawnablesSpeeds_Initial[spawnableType], variableSpawnablesSpeeds_Final[spawnableType], ((float)mCurrentDifficulty / ((float)mWaveQttLen.DifficultyQuantity - 1)));
-			// Scales by the player-level multiplier. The Sign factor makes negative speeds grow in
-			// magnitude too, not shrink.
+			// Scales by the player-level multiplier. With the Sign factor a multiplier above 1 raises a
+			// positive speed and moves a negative one toward zero.
 			result += result * (playerLevelMultiplier - 1) * Mathf.Sign(result);
 
 			if (OnFireSpawningWorking())
