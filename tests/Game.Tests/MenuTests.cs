@@ -27,6 +27,24 @@ public class MenuTests : EngineFixture
 	}
 
 	[Fact]
+	public void MusicTurnedOffDuringTheBossFadeLeavesTheNextBossSongAtItsVolume()
+	{
+		Play("wait 4");
+		float volume = MusicPlayer.Instance.Boss.volume;
+
+		// A boss comes, and while its song fades in the player turns the music off and on in the pause.
+		MusicPlayer.Instance.FadeOutFadeIn(MusicPlayer.Songs.Boss);
+		Host.Run("wait 1.5");
+		MusicPlayer.Instance.StopSound();
+		MusicPlayer.Instance.PlayMusic(MusicPlayer.Songs.Gameplay);
+		// The next boss.
+		MusicPlayer.Instance.FadeOutFadeIn(MusicPlayer.Songs.Boss);
+		Host.Run("wait 3");
+
+		Assert.Equal(volume, MusicPlayer.Instance.Boss.volume);
+	}
+
+	[Fact]
 	public void OnAPortugueseDeviceTheSettingsShowPortugueseTexts()
 	{
 		string save = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
