@@ -49,6 +49,37 @@ public class TutorialTests : EngineFixture
 		Assert.NotEqual(before, tank.transform.position);
 	}
 
+	[Fact]
+	public void AStreakLostInAMatchTheOnFireLessonDidNotStartBringsNoLessonError()
+	{
+		PlayVeteran();
+		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_OnFireMode), 1);
+		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_Shield), 1);
+		PersistenceManager.Instance.SetInt("TutorialPhaseComplete_" + typeof(TutorialPhases.TutorialPhase02b_Shield), 0);
+		PersistenceManager.Instance.SetInt("TutorialPhaseComplete_" + typeof(TutorialPhases.TutorialPhase04a_LearningAboutOnFire), 0);
+		Host.Run("wait 4");
+		NoSpawnDraws();
+		// The shield lesson answers the match start, so the on-fire lesson is not offered it.
+		foreach (string command in new[] { "tap GoToWarButton", "wait 1", "tap GoToWarButton", "wait 1" })
+			Host.Run(command);
+		ReadDialog();
+		GameLoop loop = Object.FindObjectsOfType<GameLoop>()[0];
+		Spawnable car = System.Linq.Enumerable.First(loop.ForceSpawn(typeof(Car), 1));
+		WaitUntil(() => OnScreen<Car>() != null, 10);
+		for (int i = 0; i < 3 && car.gameObject.activeInHierarchy; i++)
+		{
+			Bomb(car);
+			Host.Run("wait 1.6");
+		}
+		Assert.False(car.gameObject.activeInHierarchy);
+
+		// A missile on the empty field loses the streak.
+		Host.Run("touch 320 300");
+		Host.Run("wait 2");
+
+		Assert.False(LayerOpen<DialogScreen>());
+	}
+
 	private static bool Completed<T>() where T : TutorialPhases.TutorialPhase
 	{
 		return PersistenceManager.Instance.GetInt("TutorialPhaseComplete_" + typeof(T)) == 1;
