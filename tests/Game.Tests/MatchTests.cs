@@ -351,4 +351,45 @@ public class MatchTests : EngineFixture
 		Assert.Equal(Strings.PopUpTexts.INSUF_DIAMONDS_TITLE, Text("PopUp/Title"));
 		Assert.Equal(Constantes.Prices.HardCurrency.SECOND_CHANCE - 1, PersistenceManager.Instance.GetInt("HardCurrency"));
 	}
+
+	[Fact]
+	public void AHitOnAGoldBoxRaisesThePowerUpMeterToItsShareOfTheFullHeight()
+	{
+		PlayVeteran("wait 4");
+		NoSpawnDraws();
+		GameLoop loop = StartMatch();
+		tk2dSlicedSprite meter = Object.FindObjectsOfType<PowerUpMeterBar>()[0].GetComponent<tk2dSlicedSprite>();
+		Spawnable box = System.Linq.Enumerable.First(loop.ForceSpawn(typeof(GoldBox), 1));
+
+		Bomb(box);
+		Host.Run("wait 2");
+
+		// The box holds four drops: one hit fills a quarter of the meter's 244.4.
+		Assert.True(box.gameObject.activeInHierarchy);
+		Assert.InRange(meter.dimensions.y, 61.09f, 61.11f);
+	}
+
+	[Fact]
+	public void OnFireKeepsTheComboBarBlinkingPastItsFirstPass()
+	{
+		PlayVeteran();
+		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_OnFireMode), 1);
+		Host.Run("wait 4");
+		NoSpawnDraws();
+		GameLoop loop = StartMatch();
+		tk2dSlicedSprite bar = Object.FindObjectsOfType<ComboKillCountBar>()[0].GetComponent<tk2dSlicedSprite>();
+
+		KillOneShortOfOnFire(loop);
+		// On-fire lasts ten seconds; its blink takes 0.6 of them a pass.
+		Host.Run("wait 2");
+		float lowest = 1f;
+		for (int i = 0; i < 10; i++)
+		{
+			Host.Run("wait 0.1");
+			lowest = Mathf.Min(lowest, bar.color.a);
+		}
+
+		Assert.Equal(0.75f, DroppedBomb().CurrentFallTime);
+		Assert.True(lowest < 0.9f, lowest.ToString());
+	}
 }
