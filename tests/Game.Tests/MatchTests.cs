@@ -392,4 +392,31 @@ public class MatchTests : EngineFixture
 		Assert.Equal(0.75f, DroppedBomb().CurrentFallTime);
 		Assert.True(lowest < 0.9f, lowest.ToString());
 	}
+
+	[Fact]
+	public void AnOnFireBombStopsLoopingWhenItsFingerLiftsWhileAnotherFingerMoves()
+	{
+		PlayVeteran();
+		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_OnFireMode), 1);
+		Host.Run("wait 4");
+		NoSpawnDraws();
+		GameLoop loop = StartMatch();
+		KillOneShortOfOnFire(loop);
+		Host.Run("wait 1");
+
+		// On-fire drops one bomb at a time: only the first finger's falls, and it lifts while the other moves on.
+		Input.FeedTouch(new Vector2(200, 300), TouchPhase.Began, 0);
+		Input.FeedTouch(new Vector2(440, 300), TouchPhase.Began, 1);
+		PlayerLoop.Step();
+		Assert.Single(Object.FindObjectsOfType<Bomb>());
+		Input.FeedTouch(new Vector2(200, 300), TouchPhase.Ended, 0);
+		PlayerLoop.Step();
+		for (int i = 0; i < 60; i++)
+		{
+			Input.FeedTouch(new Vector2(440, 300 + i % 2), TouchPhase.Moved, 1);
+			PlayerLoop.Step();
+		}
+
+		Assert.Empty(Object.FindObjectsOfType<Bomb>());
+	}
 }
