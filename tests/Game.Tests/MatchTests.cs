@@ -205,16 +205,19 @@ public class MatchTests : EngineFixture
 	[Fact]
 	public void AStreakThatFillsTheComboBarSetsOnFireUntilItsDurationEnds()
 	{
-		PlayVeteran();
-		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_OnFireMode), 1);
-		Host.Run("wait 4");
-		NoSpawnDraws();
-		GameLoop loop = StartMatch();
-
-		KillOneShortOfOnFire(loop);
+		GameLoop loop = StartMatchAndSetOnFire();
+		tk2dSlicedSprite bar = Object.FindObjectsOfType<ComboKillCountBar>()[0].GetComponent<tk2dSlicedSprite>();
 		// The kill's energy reaches the bar; on-fire halves the bombs' fall.
 		Host.Run("wait 1");
 		Assert.Equal(0.75f, DroppedBomb().CurrentFallTime);
+		// The bar blinks all through on-fire, past its clip's first pass of 0.6 seconds.
+		float lowest = 1f;
+		for (int i = 0; i < 10; i++)
+		{
+			Host.Run("wait 0.1");
+			lowest = Mathf.Min(lowest, bar.color.a);
+		}
+		Assert.True(lowest < 0.9f, lowest.ToString());
 
 		Host.Run("wait " + loop.OnFireConfigs.Duration);
 		Assert.Equal(1.5f, DroppedBomb().CurrentFallTime);
@@ -226,6 +229,18 @@ public class MatchTests : EngineFixture
 		foreach (string command in new[] { "tap GoToWarButton", "wait 1", "tap GoToWarButton", "wait 1" })
 			Host.Run(command);
 		return Object.FindObjectsOfType<GameLoop>()[0];
+	}
+
+	/// <summary>A veteran's match with on-fire unlocked and no random spawns, and the kill that sets it on.</summary>
+	private static GameLoop StartMatchAndSetOnFire()
+	{
+		PlayVeteran();
+		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_OnFireMode), 1);
+		Host.Run("wait 4");
+		NoSpawnDraws();
+		GameLoop loop = StartMatch();
+		KillOneShortOfOnFire(loop);
+		return loop;
 	}
 
 	/// <summary>Leaves the streak one kill short of on-fire, as the tutorial does, and bombs a car.</summary>
@@ -370,38 +385,9 @@ public class MatchTests : EngineFixture
 	}
 
 	[Fact]
-	public void OnFireKeepsTheComboBarBlinkingPastItsFirstPass()
-	{
-		PlayVeteran();
-		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_OnFireMode), 1);
-		Host.Run("wait 4");
-		NoSpawnDraws();
-		GameLoop loop = StartMatch();
-		tk2dSlicedSprite bar = Object.FindObjectsOfType<ComboKillCountBar>()[0].GetComponent<tk2dSlicedSprite>();
-
-		KillOneShortOfOnFire(loop);
-		// On-fire lasts ten seconds; its blink takes 0.6 of them a pass.
-		Host.Run("wait 2");
-		float lowest = 1f;
-		for (int i = 0; i < 10; i++)
-		{
-			Host.Run("wait 0.1");
-			lowest = Mathf.Min(lowest, bar.color.a);
-		}
-
-		Assert.Equal(0.75f, DroppedBomb().CurrentFallTime);
-		Assert.True(lowest < 0.9f, lowest.ToString());
-	}
-
-	[Fact]
 	public void AnOnFireBombStopsLoopingWhenItsFingerLiftsWhileAnotherFingerMoves()
 	{
-		PlayVeteran();
-		PersistenceManager.Instance.SetInt("FeatureUnlocked_" + typeof(Unlockables.Unlockable_OnFireMode), 1);
-		Host.Run("wait 4");
-		NoSpawnDraws();
-		GameLoop loop = StartMatch();
-		KillOneShortOfOnFire(loop);
+		StartMatchAndSetOnFire();
 		Host.Run("wait 1");
 
 		// On-fire drops one bomb at a time: only the first finger's falls, and it lifts while the other moves on.
