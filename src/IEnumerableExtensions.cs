@@ -712,14 +712,7 @@ public static class IEnumerableExtensions
         }
         foreach (TSource item in collection)
         {
-            if (count > 0)
-            {
-                yield return item;
-            }
-            else
-            {
-                break;
-            }
+            yield return item;
             if (--count <= 0)
             {
                 break;
